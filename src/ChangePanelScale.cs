@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ChangePanelScale : MonoBehaviour
+{
+    public UIChangeType changeType;
+    void Awake()
+    {
+        float r = (float)Screen.width / (float)Screen.height / 1.6666666f;
+        transform.localScale = new Vector3(r, r, r);
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Goal_Data
+{
+
+    /// <summary>
+    /// Goal event data: the door's team, a ball position and the ball.
+    /// </summary>
+    public TeamColor door_team;
+    public Vector3 ballPos;
+    public Transform ball;
+    public Goal_Data() { }
+}
