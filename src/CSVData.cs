@@ -39,6 +39,22 @@ public class CSVData : MonoBehaviour {
 
 	private void Awake() {
 		instance = this;		
+		levelData = LevelData.LoadData();
+		levelMissionData = LevelMissionData.LoadData();
+		chapterData = ChapterData.LoadData();
+		achievementData = AchievementData.LoadData();
+		achievementTypeData = AchievementTypeData.LoadData();
+		questTypeData = QuestTypeData.LoadData();
+		questDailyData = QuestDailyData.LoadData();
+		questWeeklyData = QuestWeeklyData.LoadData();
+		carItemData = CarItemData.LoadData();
+		decorData = DecorData.LoadData();
+		tyreData = TyreData.LoadData();
+		rocketData = RocketData.LoadData();
+		weaponData = WeaponData.LoadData();
+		instrumentData = InstrumentData.LoadData();
+		fireData = FireData.LoadData();
+		playerLevelData = PlayerLevelData.LoadData();
 		
 	}
 	

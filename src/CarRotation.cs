@@ -110,7 +110,7 @@ public class CarRotation : MonoBehaviour
             Singleton<AudioManager>.Instance.UI_ChangeToGarage();
             Singleton<UIManager>.Instance.ChangeToNextWin(WindowName.GarageWin);
             Singleton<UIScene>.Instance.ShowGarageCamera();
-            (Singleton<UIManager>.Instance.currentWin as GarageWin).ShowOwningCar();
+            (Singleton<UIManager>.Instance.GetWindowByName(WindowName.GarageWin) as GarageWin).ShowOwningCar();
         }
     }
 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GlobalDefine;
+using static GlobalDefine;
 
 public class PropTrigger : MonoBehaviour
 {

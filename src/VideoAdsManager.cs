@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GlobalDefine;
+using static GlobalDefine;
 using System;
 
 public class VideoAdsManager : MonoBehaviour

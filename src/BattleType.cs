@@ -1,0 +1,5 @@
+public enum BattleType
+{
+    NormalMatch,
+    BattleRoyale
+}

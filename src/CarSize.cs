@@ -1,0 +1,5 @@
+public enum CarSize
+{
+    Small,
+    Big
+}

@@ -1,0 +1,12 @@
+[System.Serializable]
+public class FireData
+{
+    public string name;
+    public int cost;
+    public int unit;
+
+    public static FireData[] LoadData()
+    {
+        return (FireData[])CSVReader.GetObects(typeof(FireData), "Assets/csv/fire.csv");
+    }
+}

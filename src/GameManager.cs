@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// The match: its score and the start of the second half.
+/// </summary>
+public class GameManager : MonoBehaviour
+{
+    public static GameManager instance;
+    public GameSession gameSession = new GameSession();
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    void Start()
+    {
+        Singleton<AudioManager>.Instance.InitGameAudio();
+        Singleton<UIManager>.Instance.ShowWin(WindowName.GameWin);
+    }
+
+    /// <summary>
+    /// Second half: every car to its next kick-off slot and the ball to the centre.
+    /// </summary>
+    public void EndHalfTime()
+    {
+        CarManager carManager = Singleton<CarManager>.Instance;
+        carManager.pitch.ResetInitPos();
+        carManager.ResetCars();
+        Ball ball = FindObjectOfType(typeof(Ball)) as Ball;
+        if (ball)
+        {
+            ball.ResetBall();
+        }
+    }
+}

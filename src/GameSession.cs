@@ -1,0 +1,5 @@
+public class GameSession
+{
+    public int blueScores;
+    public int redScores;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class LuckyWheelData
+{
+    public int type;
+    public int num;
+}

@@ -1,0 +1,99 @@
+using UnityEngine;
+
+public class QuestView : WindowView
+{
+    public GameObject closeBt;
+    // The daily quests, then the weekly ones.
+    public UILabel[] rows;
+}
+
+public class QuestWin : WindowBase
+{
+    internal QuestView gameView;
+
+    public static bool IsQuestFinished()
+    {
+        for (int i = 0; i < 8; i++)
+        {
+            if (State(i) == 1)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    // Quest i (daily 0-3, weekly 4-7): 0 running, 1 reached and unclaimed, 2 claimed.
+    static int State(int i)
+    {
+        PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
+        bool daily = i < 4;
+        int j = i % 4;
+        if (daily ? playerData.dailyQuestClaimed[j] : playerData.weeklyQuestClaimed[j])
+        {
+            return 2;
+        }
+        return (daily ? playerData.dailyQuestProgress[j] : playerData.weeklyQuestProgress[j]) >= Row(i)[1] ? 1 : 0;
+    }
+
+    // type, value and reward of quest i.
+    static int[] Row(int i)
+    {
+        if (i < 4)
+        {
+            QuestDailyData d = CSVData.instance.questDailyData[i];
+            return new int[] { d.type, d.value, d.reward };
+        }
+        QuestWeeklyData w = CSVData.instance.questWeeklyData[i - 4];
+        return new int[] { w.type, w.value, w.reward };
+    }
+
+    protected override void Register()
+    {
+        gameView = (QuestView)view;
+        UIEventListener.Get(gameView.closeBt).onClick += OnClose;
+        for (int i = 0; i < gameView.rows.Length; i++)
+        {
+            UIEventListener.Get(gameView.rows[i].gameObject).onClick += OnRowClick;
+        }
+    }
+
+    public override void Show()
+    {
+        base.Show();
+        PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
+        for (int i = 0; i < gameView.rows.Length; i++)
+        {
+            int[] row = Row(i);
+            int progress = i < 4 ? playerData.dailyQuestProgress[i] : playerData.weeklyQuestProgress[i - 4];
+            string[] marks = { "", "  +" + row[2], "  OK" };
+            gameView.rows[i].text = string.Format(CSVData.instance.questTypeData[row[0]].quest, row[1]) + "  " + Mathf.Min(progress, row[1]) + "/" + row[1] + marks[State(i)];
+        }
+    }
+
+    // A reached quest is claimed with a click: its reward in coins.
+    void OnRowClick(GameObject go)
+    {
+        int i = System.Array.IndexOf(gameView.rows, go.GetComponent<UILabel>());
+        if (State(i) != 1)
+        {
+            return;
+        }
+        PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
+        if (i < 4)
+        {
+            playerData.dailyQuestClaimed[i] = true;
+        }
+        else
+        {
+            playerData.weeklyQuestClaimed[i - 4] = true;
+        }
+        Singleton<GameDataManager>.Instance.CoinNum += Row(i)[2];
+        Show();
+    }
+
+    void OnClose(GameObject go)
+    {
+        Hide();
+    }
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// The car's parts: one active child under Wheels, Vents and Ornaments, and the engine or boost flame.
+/// </summary>
+public class RGKCar_Setup : MonoBehaviour
+{
+    public CarSize carSize = CarSize.Big;
+    public Transform wheels;
+    public Transform vents;
+    public Transform ornaments;
+    public GameObject boostFire;
+    public GameObject engineFire;
+
+    public void ChangeWheel(int id)
+    {
+        ShowChild(wheels, id);
+    }
+
+    public void ChangeVent(int id)
+    {
+        ShowChild(vents, id);
+    }
+
+    /// <summary>
+    /// orID 0 hides every ornament.
+    /// </summary>
+    public void ChangeOrnament(int orID)
+    {
+        ShowChild(ornaments, orID);
+    }
+
+    void ShowChild(Transform root, int id)
+    {
+        for (int i = 0; i < root.childCount; i++)
+        {
+            Transform child = root.GetChild(i);
+            child.gameObject.SetActive(child.name == id.ToString());
+        }
+    }
+
+    public void SetupBoostFire()
+    {
+        boostFire.SetActive(true);
+        engineFire.SetActive(false);
+    }
+
+    public void SetEngineFire()
+    {
+        boostFire.SetActive(false);
+        engineFire.SetActive(true);
+    }
+
+    public void ChageBoostFireID(int fireID)
+    {
+        boostFire.GetComponent<LoadFireTexture>().LoadTexture(fireID);
+    }
+}

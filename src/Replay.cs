@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Replay : MonoBehaviour
+{
+    public bool isReplay;
+}

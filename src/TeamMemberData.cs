@@ -1,0 +1,5 @@
+[System.Serializable]
+public class TeamMemberData
+{
+    public string name;
+}

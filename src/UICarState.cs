@@ -1,0 +1,7 @@
+public enum UICarState
+{
+    Wait,
+    Rotation,
+    RotateToTarget,
+    Drag
+}

@@ -1,0 +1,5 @@
+public enum UIChangeType
+{
+    Width,
+    Height
+}

@@ -1,0 +1,20 @@
+public enum WindowName
+{
+    MainWin,
+    GarageWin,
+    GameWin,
+    ShopWin,
+    SaleWin,
+    QuestWin,
+    SettingWin,
+    PlayerInfoWin,
+    AchievementWin,
+    SelectItem,
+    SelectWeapon,
+    ChampionShipWin,
+    StoryModeLevelWin,
+    StoryModeInfoWin,
+    ChampionShipInfoWin,
+    HalfTimeWin,
+    LeagueMenuWin
+}

@@ -1,0 +1,107 @@
+// Stands in for NGUI's UICamera and UIEventListener: the host's clicks, presses and drags reach the UI objects.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+    public class MouseOrTouch
+    {
+        public Vector2 pos;
+        public Vector2 delta;
+        public GameObject current;
+    }
+
+    public static MouseOrTouch currentTouch = new MouseOrTouch();
+    static readonly List<UICamera> cameras = new List<UICamera>();
+
+    void OnEnable()
+    {
+        if (!cameras.Contains(this))
+        {
+            cameras.Add(this);
+        }
+    }
+
+    // Host side: each returns whether the event was delivered (some UICamera enabled, go active).
+    public static bool Click(GameObject go)
+    {
+        return Deliver(go, "OnClick", null);
+    }
+
+    public static bool Press(GameObject go, bool pressed)
+    {
+        return Deliver(go, "OnPress", pressed);
+    }
+
+    public static bool Drag(GameObject go, Vector2 delta)
+    {
+        if (!Deliver(go, "OnDragStart", null))
+        {
+            return false;
+        }
+        currentTouch.pos = new Vector2(currentTouch.pos.x + delta.x, currentTouch.pos.y + delta.y);
+        currentTouch.delta = delta;
+        go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
+
+    static bool Deliver(GameObject go, string message, object arg)
+    {
+        cameras.RemoveAll(c => c == null);
+        if (go == null || !go.activeInHierarchy || !cameras.Exists(c => c.enabled && c.gameObject.activeInHierarchy))
+        {
+            return false;
+        }
+        if (currentTouch.current != go || message != "OnDragStart")
+        {
+            Vector3 p = go.transform.position;
+            currentTouch.pos = new Vector2(p.x, p.y);
+        }
+        currentTouch.current = go;
+        currentTouch.delta = new Vector2(0f, 0f);
+        go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
+}
+
+public class UIEventListener : MonoBehaviour
+{
+    public delegate void VoidDelegate(GameObject go);
+    public delegate void BoolDelegate(GameObject go, bool state);
+    public delegate void VectorDelegate(GameObject go, Vector2 delta);
+
+    public VoidDelegate onClick;
+    public BoolDelegate onPress;
+    public VectorDelegate onDrag;
+
+    public static UIEventListener Get(GameObject go)
+    {
+        UIEventListener listener = go.GetComponent<UIEventListener>();
+        return listener != null ? listener : go.AddComponent<UIEventListener>();
+    }
+
+    void OnClick()
+    {
+        if (onClick != null)
+        {
+            onClick(gameObject);
+        }
+    }
+
+    void OnPress(bool pressed)
+    {
+        if (onPress != null)
+        {
+            onPress(gameObject, pressed);
+        }
+    }
+
+    void OnDrag(Vector2 delta)
+    {
+        if (onDrag != null)
+        {
+            onDrag(gameObject, delta);
+        }
+    }
+}
