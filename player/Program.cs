@@ -18,6 +18,8 @@ public static class Program
             }
         }
         Scenes.Start();
+        // The menu's start routing runs over its first frames.
+        EngineHost.Wait(0.2f);
         Commands commands = new Commands();
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -49,11 +49,14 @@ public static class Scenes
         return go;
     }
 
-    // The data, the save and the sound come first: the windows read them on Awake.
+    // The data, the save and the sound come first: the windows read them on Awake. The save is kept across scenes.
     static void Common()
     {
         Root("CSVData", typeof(CSVData));
-        Root("GameDataManager", typeof(GameDataManager));
+        if (!UnityEngine.Object.FindObjectOfType(typeof(GameDataManager)))
+        {
+            UnityEngine.Object.DontDestroyOnLoad(Root("GameDataManager", typeof(GameDataManager)));
+        }
         GameObject audio = Root("AudioManager");
         AudioManager am = audio.AddComponent<AudioManager>();
         am.music = Child(audio, "Music");

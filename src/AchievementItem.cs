@@ -7,7 +7,6 @@ public class AchievementItem : MonoBehaviour
     public UILabel progressLabel;
     public UILabel rewardLabel;
     public UISprite rewardSprite;
-    int idx;
 
     // Value (0) or reward (1) of the next level of achievement i; the last level once all three are reached.
     static int Next(int i, int kind)
@@ -37,32 +36,11 @@ public class AchievementItem : MonoBehaviour
 
     public void Init(int i)
     {
-        idx = i;
         int value = Next(i, 0);
         title.text = CSVData.instance.achievementTypeData[i].title;
         typeLabel.text = string.Format(CSVData.instance.achievementTypeData[i].type, value);
         progressLabel.text = Mathf.Min(Singleton<GameDataManager>.Instance.playerData.achievementProgress[i], value) + "/" + value;
         rewardLabel.text = "x" + Next(i, 1);
         rewardSprite.spriteName = CSVData.instance.achievementData[i].unit == 0 ? "luoshi" : "zhuanshi";
-    }
-
-    // A finished level is claimed with a click: its reward in screws or gems.
-    void OnClick()
-    {
-        if (!IsFinished(idx))
-        {
-            return;
-        }
-        int reward = Next(idx, 1);
-        if (CSVData.instance.achievementData[idx].unit == 0)
-        {
-            Singleton<GameDataManager>.Instance.CoinNum += reward;
-        }
-        else
-        {
-            Singleton<GameDataManager>.Instance.GemNum += reward;
-        }
-        Singleton<GameDataManager>.Instance.playerData.achievementLevel[idx]++;
-        Init(idx);
     }
 }

@@ -51,7 +51,10 @@ public class CarProps : MonoBehaviour
                 Launch(ps.GetClaw(), 3).GetComponent<Claw>().Init(gameObject);
                 break;
             case PropType.Mine:
-                Launch(ps.GetMine(), 0).GetComponent<Mine>().Init(gameObject);
+                GameObject mine = Launch(ps.GetMine(), 0);
+                // Mine.Move steps in the mine's own axes toward a world target.
+                mine.transform.rotation = Quaternion.identity;
+                mine.GetComponent<Mine>().Init(gameObject);
                 break;
             case PropType.SolidDoor:
                 cm.pitch.ChangeDoorToSolid(car.teamColor);

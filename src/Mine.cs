@@ -51,6 +51,7 @@ public class Mine : MonoBehaviour
 			speed.y -= Time.deltaTime * g;
 			yield return null;
 		}
+		mTransform.position = targetPos;
 		mineBg.active = true;
 	}
 

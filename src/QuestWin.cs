@@ -52,10 +52,6 @@ public class QuestWin : WindowBase
     {
         gameView = (QuestView)view;
         UIEventListener.Get(gameView.closeBt).onClick += OnClose;
-        for (int i = 0; i < gameView.rows.Length; i++)
-        {
-            UIEventListener.Get(gameView.rows[i].gameObject).onClick += OnRowClick;
-        }
     }
 
     public override void Show()
@@ -69,27 +65,6 @@ public class QuestWin : WindowBase
             string[] marks = { "", "  +" + row[2], "  OK" };
             gameView.rows[i].text = string.Format(CSVData.instance.questTypeData[row[0]].quest, row[1]) + "  " + Mathf.Min(progress, row[1]) + "/" + row[1] + marks[State(i)];
         }
-    }
-
-    // A reached quest is claimed with a click: its reward in coins.
-    void OnRowClick(GameObject go)
-    {
-        int i = System.Array.IndexOf(gameView.rows, go.GetComponent<UILabel>());
-        if (State(i) != 1)
-        {
-            return;
-        }
-        PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
-        if (i < 4)
-        {
-            playerData.dailyQuestClaimed[i] = true;
-        }
-        else
-        {
-            playerData.weeklyQuestClaimed[i - 4] = true;
-        }
-        Singleton<GameDataManager>.Instance.CoinNum += Row(i)[2];
-        Show();
     }
 
     void OnClose(GameObject go)

@@ -11,15 +11,18 @@ public class RGKCar_Setup : MonoBehaviour
     public Transform ornaments;
     public GameObject boostFire;
     public GameObject engineFire;
+    int shownWheel = -1;
+    int shownVent = -1;
+    int shownOrnament = -1;
 
     public void ChangeWheel(int id)
     {
-        ShowChild(wheels, id);
+        ShowChild(wheels, shownWheel = id);
     }
 
     public void ChangeVent(int id)
     {
-        ShowChild(vents, id);
+        ShowChild(vents, shownVent = id);
     }
 
     /// <summary>
@@ -27,12 +30,20 @@ public class RGKCar_Setup : MonoBehaviour
     /// </summary>
     public void ChangeOrnament(int orID)
     {
-        ShowChild(ornaments, orID);
+        ShowChild(ornaments, shownOrnament = orID);
+    }
+
+    // SetActiveRecursively (the garage's ShowCar) turns every part on; the shown ones are set again.
+    void OnEnable()
+    {
+        ShowChild(wheels, shownWheel);
+        ShowChild(vents, shownVent);
+        ShowChild(ornaments, shownOrnament);
     }
 
     void ShowChild(Transform root, int id)
     {
-        for (int i = 0; i < root.childCount; i++)
+        for (int i = 0; id >= 0 && i < root.childCount; i++)
         {
             Transform child = root.GetChild(i);
             child.gameObject.SetActive(child.name == id.ToString());

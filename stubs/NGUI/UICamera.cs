@@ -22,7 +22,7 @@ public class UICamera : MonoBehaviour
         }
     }
 
-    // Host side: each returns whether the event was delivered (some UICamera enabled, go active).
+    // Host side: each returns whether the event was delivered (some UICamera enabled, go active, its collider if any enabled).
     public static bool Click(GameObject go)
     {
         return Deliver(go, "OnClick", null);
@@ -49,7 +49,8 @@ public class UICamera : MonoBehaviour
     static bool Deliver(GameObject go, string message, object arg)
     {
         cameras.RemoveAll(c => c == null);
-        if (go == null || !go.activeInHierarchy || !cameras.Exists(c => c.enabled && c.gameObject.activeInHierarchy))
+        Collider col = go != null ? go.GetComponent<Collider>() : null;
+        if (go == null || !go.activeInHierarchy || col != null && !col.enabled || !cameras.Exists(c => c.enabled && c.gameObject.activeInHierarchy))
         {
             return false;
         }

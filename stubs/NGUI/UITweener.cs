@@ -11,7 +11,7 @@ public abstract class UITweener : MonoBehaviour
     public float duration = 1f;
     public float tweenFactor;
     public AnimationOrTween.Direction direction = AnimationOrTween.Direction.Forward;
-    // Sent to eventReceiver (or this object) when a play finishes.
+    // Sent to eventReceiver (or this object) when a forward play finishes.
     public GameObject eventReceiver;
     public string callWhenFinished;
 
@@ -41,7 +41,7 @@ public abstract class UITweener : MonoBehaviour
         if (tweenFactor == (direction == AnimationOrTween.Direction.Reverse ? 0f : 1f))
         {
             enabled = false;
-            if (!string.IsNullOrEmpty(callWhenFinished))
+            if (direction == AnimationOrTween.Direction.Forward && !string.IsNullOrEmpty(callWhenFinished))
             {
                 (eventReceiver != null ? eventReceiver : gameObject).SendMessage(callWhenFinished);
             }

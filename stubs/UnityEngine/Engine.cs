@@ -210,7 +210,7 @@ public static class EngineHost
         }
         if (ms.Length == 0) return Missing;
         var f = ms.FirstOrDefault(mi => arg == null ? mi.GetParameters().Length == 0 : mi.GetParameters().Length == 1 && mi.GetParameters()[0].ParameterType.IsInstanceOfType(arg))
-            ?? ms.FirstOrDefault(mi => mi.GetParameters().Length == (arg == null ? 1 : 0));
+            ?? ms.FirstOrDefault(mi => mi.GetParameters().Length == 0);
         if (f == null) return Missing;
         var ps = f.GetParameters();
         try

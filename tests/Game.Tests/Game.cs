@@ -39,7 +39,11 @@ public static class Game
             }
             if (t.TypeInitializer != null)
             {
-                t.TypeInitializer.Invoke(null, null);
+                // Invoke skips a type initializer that has already run; a call through IL runs it again.
+                System.Reflection.Emit.DynamicMethod init = new System.Reflection.Emit.DynamicMethod("init", null, null, t, true);
+                init.GetILGenerator().Emit(System.Reflection.Emit.OpCodes.Call, t.TypeInitializer);
+                init.GetILGenerator().Emit(System.Reflection.Emit.OpCodes.Ret);
+                init.Invoke(null, null);
             }
         }
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString());
