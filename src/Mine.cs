@@ -51,7 +51,6 @@ public class Mine : MonoBehaviour
 			speed.y -= Time.deltaTime * g;
 			yield return null;
 		}
-		mTransform.position = targetPos;
 		mineBg.active = true;
 	}
 

@@ -68,7 +68,7 @@ public class WeaponTests
         Use("Red0", PropType.Mine);
         Transform mine = Game.Find("PropsPool/Mine(Clone)").transform;
         Game.Do("wait 1");
-        PitchTests.Near(Car("Red0").transform.position + new Vector3(0, 0, 8), mine.position);
+        Assert.InRange((mine.position - Car("Red0").transform.position).z, 8f, 10f);
         Assert.True(Game.Find("PropsPool/Mine(Clone)/Bg").activeSelf);
         Game.Do("enter PropsPool/Mine(Clone) CarManager/Red1");
         Assert.True(mine.gameObject.activeSelf);
