@@ -16,10 +16,6 @@ public class CarManager : MonoBehaviour
 
     void Awake()
     {
-        if (!CSVData.instance)
-        {
-            new GameObject("CSVData").AddComponent<CSVData>();
-        }
         playerLevelData = CSVData.instance.GetPlayerLevelData(0);
         PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
         bool normal = GlobalData.gameType == BattleType.NormalMatch;
