@@ -49,13 +49,13 @@ public static class Scenes
         return go;
     }
 
-    // The data, the save and the sound come first: the windows read them on Awake. The save is kept across scenes.
+    // The data, the save and the sound come first: the windows read them on Awake. The save keeper lasts the run.
     static void Common()
     {
         Root("CSVData", typeof(CSVData));
         if (!UnityEngine.Object.FindObjectOfType(typeof(GameDataManager)))
         {
-            UnityEngine.Object.DontDestroyOnLoad(Root("GameDataManager", typeof(GameDataManager)));
+            Root("GameDataManager", typeof(GameDataManager));
         }
         GameObject audio = Root("AudioManager");
         AudioManager am = audio.AddComponent<AudioManager>();

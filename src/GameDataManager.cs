@@ -38,8 +38,10 @@ public class GameDataManager : MonoBehaviour
         }
     }
 
+    // One keeper of the save for the whole run: the loading scene saves what the menu changed.
     void Awake()
     {
+        DontDestroyOnLoad(gameObject);
         playerData = Load<PlayerData>("PlayerData.json") ?? new PlayerData();
         gameSetting = Load<GameSetting>("GameSetting.json") ?? new GameSetting();
     }
