@@ -108,7 +108,7 @@ public class Commands
         }
     }
 
-    // call PATH TYPE.METHOD ARGS; PATH "-" calls a static member, a static field or property takes one value.
+    // call PATH TYPE.METHOD ARGS; PATH "-" calls a static member, a field or property takes one value or prints its own.
     static void Call(string[] parts)
     {
         int dot = parts[2].LastIndexOf('.');
@@ -121,6 +121,11 @@ public class Commands
         if (member != null)
         {
             FieldInfo field = member as FieldInfo;
+            if (args.Length == 0)
+            {
+                Console.WriteLine("= " + (field != null ? field.GetValue(target) : ((PropertyInfo)member).GetValue(target)));
+                return;
+            }
             Type valueType = field != null ? field.FieldType : ((PropertyInfo)member).PropertyType;
             object value = Arg(args[0], valueType);
             if (field != null)

@@ -29,6 +29,8 @@ public static class Program
                 break;
             }
         }
+        // Quitting, or the end of input, quits the application as the engine does: its scripts save.
+        Application.Quit();
         return 0;
     }
 }

@@ -9,7 +9,7 @@ public static class Scenes
 {
     static readonly Type[] menuWindows =
     {
-        typeof(MainWin), typeof(GarageWin), typeof(ShopWin), typeof(SaleWin), typeof(QuestWin), typeof(PlayerInfoWin),
+        typeof(MainWin), typeof(GarageWin), typeof(ShopWin), typeof(SaleWin), typeof(QuestWin), typeof(SettingWin), typeof(PlayerInfoWin),
         typeof(AchievementWin), typeof(SelectItem), typeof(SelectWeapon), typeof(ChampionShipWin), typeof(ChampionShipInfoWin),
         typeof(LeagueMenuWin), typeof(StoryModeLevelWin), typeof(StoryModeInfoWin)
     };
@@ -84,7 +84,7 @@ public static class Scenes
         Animation cam = Camera(false);
         GameObject scene = Root("UIScene");
         GameObject carRoot = Child(scene, "CarRoot", typeof(CarRotation), typeof(BoxCollider));
-        GameObject moodBox = Child(scene, "MoodBox");
+        GameObject moodBox = Child(scene, "MoodBox", typeof(DragRotation), typeof(BoxCollider));
         Child(moodBox, "Weapon", typeof(Renderer), typeof(LoadWeaponTexture));
         moodBox.SetActive(false);
         UIScene ui = scene.AddComponent<UIScene>();
@@ -120,6 +120,7 @@ public static class Scenes
         Root("PropsSystem", typeof(PropsSystem));
         GameObject ball = Root("Ball", typeof(Rigidbody), typeof(SphereCollider), typeof(Ball));
         ball.tag = "Ball";
+        EngineHost.Find("Pitch/BallCam").GetComponent<LookAtBall>().target = ball.transform;
         Root("CarManager", typeof(CarManager));
         Root("GameManager", typeof(GameManager));
         GameObject root = UIRoot();

@@ -16,8 +16,8 @@ public class CarManager : MonoBehaviour
 
     void Awake()
     {
-        playerLevelData = CSVData.instance.GetPlayerLevelData(0);
         PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
+        playerLevelData = CSVData.instance.GetPlayerLevelData(playerData.playerLevel);
         bool normal = GlobalData.gameType == BattleType.NormalMatch;
         int state = normal ? playerData.cup1State : playerData.cup2State;
         MatchInfo[] cup = normal ? playerData.normalMatchCup : playerData.deathCup;

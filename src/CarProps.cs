@@ -57,6 +57,12 @@ public class CarProps : MonoBehaviour
                 mine.GetComponent<Mine>().Init(gameObject);
                 break;
             case PropType.SolidDoor:
+                // The doors share one saved layer: a door still solid goes back to normal before it is made solid again.
+                GameObject doorTrigger = car.teamColor == TeamColor.Red ? cm.pitch.redDoorCollider : cm.pitch.blueDoorCollider;
+                if (!doorTrigger.active)
+                {
+                    cm.pitch.ChangeDoorToNormal(car.teamColor);
+                }
                 cm.pitch.ChangeDoorToSolid(car.teamColor);
                 StartCoroutine(Hold(type, null, time));
                 break;

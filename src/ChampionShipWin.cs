@@ -21,23 +21,33 @@ public class ChampionShipWin : WindowBase
         MatchInfo[] cup = isNormal ? playerData.normalMatchCup : playerData.deathCup;
         gameView.title.text = isNormal ? "Regular Match" : "Battle Royale Match";
         // Matches 0-3 are the first round, 4-5 the semi-finals and 6 the final; each round starts 3 states later.
+        // Slots 2i and 2i+1 are the two sides of match i.
         for (int i = 0; i < gameView.teams.Length; i++)
         {
-            MatchInfo match = cup[i];
+            MatchInfo match = cup[i / 2];
             bool played = match.score1 != match.score2;
-            if (i < gameView.lineSprites.Length)
+            bool first = i % 2 == 0;
+            if (first && i / 2 < gameView.lineSprites.Length)
             {
-                gameView.lineSprites[i].enabled = played;
+                gameView.lineSprites[i / 2].enabled = played;
             }
-            if (state < (i < 4 ? 0 : i < 6 ? 3 : 6))
+            if (state < (i < 8 ? 0 : i < 12 ? 3 : 6))
             {
                 gameView.HideIdx(i);
                 continue;
             }
             CupTeam team = gameView.teams[i];
             team.logo.enabled = team.name.enabled = gameView.scoresLable[i].enabled = true;
-            team.ShowTeam(played && match.score1 > match.score2 ? match.teamIdx1 : match.teamIdx2);
-            gameView.scoresLable[i].text = played ? match.score1 + ":" + match.score2 : "VS";
+            if (first)
+            {
+                team.ShowTeam(match.teamIdx1);
+                gameView.scoresLable[i].text = played ? match.score1.ToString() : "VS";
+            }
+            else
+            {
+                team.ShowTeam(match.teamIdx2);
+                gameView.scoresLable[i].text = played ? match.score2.ToString() : "VS";
+            }
         }
     }
 

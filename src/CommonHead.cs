@@ -4,6 +4,8 @@ public class CommonHead : MonoBehaviour
 {
     public GameObject questBt;
     public GameObject playerInfoBt;
+    public GameObject cupBt;
+    public GameObject settingBt;
     public UILabel gemTxt;
     public UILabel coinTxt;
     public GameObject buy_screws;
@@ -16,6 +18,8 @@ public class CommonHead : MonoBehaviour
     {
         UIEventListener.Get(questBt).onClick += OnQuest;
         UIEventListener.Get(playerInfoBt).onClick += OnPlayerInfo;
+        UIEventListener.Get(cupBt).onClick += OnCup;
+        UIEventListener.Get(settingBt).onClick += OnSetting;
 
         UIEventListener.Get(buy_screws).onClick += BuyCoin;
         UIEventListener.Get(buy_gem).onClick += BuyGem;

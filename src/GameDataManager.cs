@@ -38,7 +38,7 @@ public class GameDataManager : MonoBehaviour
         }
     }
 
-    // One keeper of the save for the whole run: the loading scene saves what the menu changed.
+    // One keeper of the save for the whole run: the loading scene and quitting save what changed.
     void Awake()
     {
         DontDestroyOnLoad(gameObject);
@@ -57,6 +57,11 @@ public class GameDataManager : MonoBehaviour
         Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllText(Path.Combine(Application.persistentDataPath, "PlayerData.json"), JsonUtility.ToJson(playerData));
         File.WriteAllText(Path.Combine(Application.persistentDataPath, "GameSetting.json"), JsonUtility.ToJson(gameSetting));
+    }
+
+    void OnApplicationQuit()
+    {
+        Save();
     }
 
     public int GetBPValue(int carID, int wheelID, int ventID, int orID)

@@ -20,6 +20,22 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
+    /// A goal counts for the team the door is not, and the ball goes back to the centre.
+    /// </summary>
+    public void OnGoal(Goal_Data goal)
+    {
+        if (goal.door_team == TeamColor.Blue)
+        {
+            gameSession.redScores++;
+        }
+        else
+        {
+            gameSession.blueScores++;
+        }
+        goal.ball.GetComponent<Ball>().ResetBall();
+    }
+
+    /// <summary>
     /// Second half: every car to its next kick-off slot and the ball to the centre.
     /// </summary>
     public void EndHalfTime()

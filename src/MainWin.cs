@@ -10,7 +10,6 @@ public class MainWin : WindowBase
         mainView = (MainView)view;
         isShowFeatureView = true;
         UIEventListener.Get(mainView.leagueBt).onClick += OnLeague;
-        UIEventListener.Get(mainView.achievementBt).onClick += OnAchievement;
     }
 
     public override void Show()
@@ -37,17 +36,11 @@ public class MainWin : WindowBase
     {
         Singleton<UIManager>.Instance.ChangeToNextWin(WindowName.LeagueMenuWin);
     }
-
-    void OnAchievement(GameObject go)
-    {
-        Singleton<UIManager>.Instance.ShowPopWin(WindowName.AchievementWin, true);
-    }
 }
 
 public class MainView : WindowView
 {
     public GameObject leagueBt;
-    public GameObject achievementBt;
     public CommonHead head;
     public ChatperItem[] chapters;
 }

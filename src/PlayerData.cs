@@ -20,6 +20,7 @@ public class PlayerData
     public bool[] hasBoughtFire = new bool[10] { true, false, false, false, false, false, false, false, false, false };
     public bool[] hasBoughtWeapon = new bool[10] { true, false, false, false, false, false, false, false, false, false };
 
+    public int playerLevel;
     public int tutorialState;
     public int currentChapter;
     public int[] chapterStar = new int[3];

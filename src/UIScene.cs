@@ -98,6 +98,10 @@ public class UIScene : Singleton<UIScene>
             {
                 ChangeVent(playerData.ventID);
             }
+            if (currentFireID != playerData.fireID)
+            {
+                ChangeFireID(playerData.fireID);
+            }
 
         }
         ShowCar();
@@ -261,6 +265,7 @@ public class UIScene : Singleton<UIScene>
                 weaponTexture = moodBox.GetComponentInChildren<LoadWeaponTexture>();
             }
         }
+        weaponTexture.LoadTexture(currentWeaponID);
 
     }
     public void ShowCar()

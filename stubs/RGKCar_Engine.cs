@@ -1,10 +1,7 @@
-// Stands in for the Racing Game Kit's car engine: it reports the car's speed.
+// Stands in for the Racing Game Kit's car engine: it reports the car's speed, that of its rigidbody.
 using UnityEngine;
 
 public class RGKCar_Engine : MonoBehaviour
 {
-    // Metres per second, set by the scene or a test.
-    public float speed;
-
-    public float SpeedAsKM { get { return speed * 3.6f; } }
+    public float SpeedAsKM { get { return rigidbody.velocity.magnitude * 3.6f; } }
 }

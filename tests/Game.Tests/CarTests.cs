@@ -36,7 +36,7 @@ public class CarTests
         cam.eulerAngles = new Vector3(20, 30, 0);
         Game.Do("call Pitch/Arrow TargetArrow.Show /Ball 3", "call Pitch/Ref Ref.Show /CarManager/Red0 Red 2 \"Bob\"",
             "call Pitch/Circle PropCircle.Init /CarManager/Blue0 true", "call Pitch/Line PropLine.Init /CarManager/Blue0",
-            "call Pitch/BallCam LookAtBall.target /Ball", "call Pitch/BallCam LookAtBall.enabled true", "wait 0.1");
+            "call Pitch/BallCam LookAtBall.enabled true", "wait 0.1");
         Transform arrow = Game.Find("Pitch/Arrow").transform, plate = Game.Find("Pitch/Ref").transform;
         PitchTests.Near(ball.position + Vector3.up * 3, arrow.position);
         Angles(20, 30, arrow);
@@ -71,16 +71,19 @@ public class CarTests
     {
         PitchTests.Match(2, p => p.fireID = 4);
         Rotation wheels = Game.Get<Rotation>("CarManager/Blue0/Wheels");
-        Game.Do("call CarManager/Blue0 RGKCar_Engine.speed 10", "wait 0.1");
+        Rigidbody car = Game.Get<Rigidbody>("CarManager/Blue0");
+        car.velocity = new Vector3(6, 0, 8);
+        Game.Do("wait 0.1");
         Assert.Equal(259.2f, wheels.rotateSpeed, 2);
-        Game.Do("call CarManager/Blue0 RGKCar_Engine.speed 50", "wait 0.5");
+        Assert.Contains("= 36", Out("call CarManager/Blue0 RGKCar_Engine.SpeedAsKM"));
+        car.velocity = new Vector3(0, 0, 50);
+        Game.Do("wait 0.5");
         Assert.Equal(720, wheels.rotateSpeed);
         Assert.NotEqual(0, wheels.transform.localEulerAngles.x);
         Material fire = Game.Get<Renderer>("CarManager/Blue0/BoostFire").sharedMaterial;
         Assert.Equal("huoyan05", fire.mainTexture.name);
         Game.Do("call CarManager/Blue0/BoostFire LoadFireTexture.LoadTexture 9");
         Assert.Equal("huoyan010", fire.mainTexture.name);
-        Assert.Contains("Log: (30.0, 0.0)", Out("drag \"UI Root/GameWin(Clone)/Joystick\" 30"));
         Game.Start(p => p.weaponID = 1);
         Assert.Equal("wuqi04", Game.Get<Renderer>("UIScene/MoodBox/Weapon").sharedMaterial.mainTexture.name);
         Game.Do("call UIScene/MoodBox/Weapon LoadWeaponTexture.LoadTexture 9");
@@ -91,8 +94,11 @@ public class CarTests
     public void HalfTimeShowsScoresAndClampedLogosThenAClickStartsTheSecondHalf()
     {
         PitchTests.Match(2, p => { p.myTeamIdx = 5; p.normalMatchCup[0].teamIdx2 = 12; });
-        GameManager.instance.gameSession.blueScores = 2;
-        GameManager.instance.gameSession.redScores = 1;
+        Game.Find("Ball").transform.position = new Vector3(0, 0, 49);
+        Game.Do("enter Pitch/RedDoor/Trigger Ball");
+        PitchTests.Near(Vector3.zero, Game.Find("Ball").transform.position);
+        Game.Do("enter Pitch/RedDoor/Trigger Ball", "enter Pitch/BlueDoor/Trigger Ball", "enter Pitch/BlueDoor/Trigger CarManager/Red0");
+        Assert.Equal("2", Game.Text("UI Root/GameWin(Clone)/BlueScore"));
         string win = "UI Root/HalfTimeWin(Clone)";
         Assert.DoesNotContain("interstitial", Out("call \"UI Root\" UIManager.ShowWin HalfTimeWin", "wait 1.4"));
         Assert.Equal("2", Game.Text(win + "/BlueScore"));

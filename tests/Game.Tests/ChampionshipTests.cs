@@ -23,9 +23,12 @@ public class ChampionshipTests
         OpenCup("Normal");
         Assert.Equal(WindowName.ChampionShipWin, Game.Current.winName);
         Assert.Equal("Regular Match", Bracket.title.text);
-        Assert.Equal("疯狗战队", Bracket.teams[1].name.text);
-        Assert.Equal("VS", Bracket.scoresLable[1].text);
-        Assert.False(Bracket.teams[4].logo.enabled);
+        Assert.Equal("革命者", Bracket.teams[0].name.text);
+        Assert.Equal("m1", Bracket.teams[0].logo.spriteName);
+        Assert.Equal("疯狗战队", Bracket.teams[3].name.text);
+        Assert.Equal("VS", Bracket.scoresLable[3].text);
+        Assert.True(Bracket.teams[7].logo.enabled);
+        Assert.False(Bracket.teams[8].logo.enabled);
         MatchInfo[] cup = Game.Player.normalMatchCup;
         Game.Do(Cup + "Reset\"", Cup + "Dialog/No\"");
         Assert.False(Bracket.reset.gameObject.activeSelf);
@@ -55,12 +58,16 @@ public class ChampionshipTests
         });
         OpenCup("Death");
         Assert.Equal("Battle Royale Match", Bracket.title.text);
-        Assert.Equal("3:1", Bracket.scoresLable[1].text);
-        Assert.Equal(((3 + 7) % 10 + 1).ToString(), Bracket.teams[1].logo.spriteName);
+        Assert.Equal("3", Bracket.scoresLable[2].text);
+        Assert.Equal("1", Bracket.scoresLable[3].text);
+        Assert.Equal(((3 + 7) % 10 + 1).ToString(), Bracket.teams[2].logo.spriteName);
         Assert.True(Bracket.lineSprites[1].enabled);
         Assert.False(Bracket.lineSprites[2].enabled);
-        Assert.True(Bracket.teams[5].logo.enabled);
-        Assert.False(Bracket.teams[6].name.enabled);
+        Assert.Equal("m1", Bracket.teams[8].logo.spriteName);
+        // The semi-final opponent is a team of the first round.
+        Assert.Equal(Bracket.teams[3].logo.spriteName, Bracket.teams[9].logo.spriteName);
+        Assert.True(Bracket.teams[11].logo.enabled);
+        Assert.False(Bracket.teams[12].name.enabled);
     }
 
     [Fact]

@@ -16,7 +16,7 @@ public class FrameworkTests
         WindowBase garage = UI.GetWindowByName(WindowName.GarageWin);
         UI.AddWindow(WindowName.GarageWin, UI.GetWindowByName(WindowName.ShopWin));
         Assert.Same(garage, UI.GetWindowByName(WindowName.GarageWin));
-        Assert.Null(UI.GetWindowByName(WindowName.SettingWin));
+        Assert.Null(UI.GetWindowByName(WindowName.GameWin));
         UI.DeleteWin(WindowName.GarageWin);
         Assert.Null(UI.GetWindowByName(WindowName.GarageWin));
     }

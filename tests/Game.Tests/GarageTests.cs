@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -23,11 +24,22 @@ public class GarageTests
         return Game.Find(path).activeSelf;
     }
 
+    static string Texture(string path)
+    {
+        return Game.Get<Renderer>(path).sharedMaterial.mainTexture.name;
+    }
+
+    // The first garage visit pops the sale offer up over the garage: closed as a user would.
+    static void OpenGarage()
+    {
+        Game.Do("click UIScene/CarRoot", "click \"UI Root/SaleWin(Clone)/Close\"");
+    }
+
     [Fact]
     public void CarClickOpensTheGarageOnTheOwnedCarAndTabsBrowseItsParts()
     {
-        Game.Start(p => { p.hasBoughtSale = true; p.carID = 1; p.hasBoughtCar[1] = true; });
-        Game.Do("click UIScene/CarRoot");
+        Game.Start(p => { p.carID = 1; p.hasBoughtCar[1] = true; });
+        OpenGarage();
         Assert.Equal(1, Scene.currentCarID);
         Assert.True(On(G + "Equip"));
         Click("Right");
@@ -45,10 +57,15 @@ public class GarageTests
         Click("Tabs/Weapon", "Right");
         Assert.True(On("UIScene/MoodBox") && !On("UIScene/CarRoot/Car1(Clone)"));
         Assert.Equal(CSVData.instance.weaponData[1].describe, Game.Text(G + "Info/Power"));
+        Game.Do("drag UIScene/MoodBox 40");
+        Assert.NotEqual(0f, Game.Find("UIScene/MoodBox").transform.localEulerAngles.y);
+        Click("Tabs/Fire", "Fire/2", "Tabs/Weapon");
+        Assert.Equal("wuqi01", Texture("UIScene/MoodBox/Weapon"));
         Click("Tabs/Car");
         Assert.True(On("UIScene/CarRoot/Car1(Clone)/Vents/1") && !On("UIScene/CarRoot/Car1(Clone)/Vents/6"));
         Click("Match");
         Assert.Equal(WindowName.MainWin, Game.Current.winName);
+        Assert.Equal("huoyan01", Texture("UIScene/CarRoot/Car1(Clone)/BoostFire"));
     }
 
     [Fact]
@@ -69,8 +86,8 @@ public class GarageTests
     [Fact]
     public void BuyingACarSpendsCoinsEquipsItAndRestoresItsColourLater()
     {
-        Game.Start(p => { p.hasBoughtSale = true; p.coinNum = 5000; });
-        Game.Do("click UIScene/CarRoot");
+        Game.Start(p => { p.coinNum = 5000; });
+        OpenGarage();
         Click("Right");
         SetCarMainColor color = Game.Get<SetCarMainColor>("UIScene/CarRoot/Car1(Clone)/Body");
         Assert.False(color.isColorOn);
@@ -84,13 +101,15 @@ public class GarageTests
         Assert.False(color.isColorOn);
         Game.Do("wait 0.3");
         Assert.True(color.isColorOn);
+        Application.Quit();
+        Assert.Contains("\"coinNum\":2000", File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerData.json")));
     }
 
     [Fact]
     public void TooFewCoinsOrGemsOpenTheShopOnThatTab()
     {
-        Game.Start(p => { p.hasBoughtSale = true; p.coinNum = 50; });
-        Game.Do("click UIScene/CarRoot");
+        Game.Start(p => { p.coinNum = 50; });
+        OpenGarage();
         Click("Right", "Buy");
         Assert.Equal(WindowName.ShopWin, Game.Current.winName);
         Assert.True(On("UI Root/ShopWin(Clone)/Coin") && !On("UI Root/ShopWin(Clone)/Gem"));
@@ -105,9 +124,9 @@ public class GarageTests
     [Fact]
     public void OwnButtonEquipsAnOwnedPartAndMaxBPOnlyRises()
     {
-        Game.Start(p => { p.hasBoughtSale = true; p.maxBP = 200; p.hasBoughtVent[6] = true; });
+        Game.Start(p => { p.maxBP = 200; p.hasBoughtVent[6] = true; });
         Assert.Equal(200, Game.Player.maxBP);
-        Game.Do("click UIScene/CarRoot");
+        OpenGarage();
         Click("Tabs/Vent", "Left");
         Assert.True(On(G + "Own"));
         Click("Own");
@@ -120,8 +139,8 @@ public class GarageTests
     [Fact]
     public void GarageEntryAfterALoadShowsTheNextUnboughtPartOnce()
     {
-        Game.Start(p => { p.hasBoughtSale = true; p.hasBoughtCar = new[] { true, true, true, true, true, true }; p.hasBoughtVent[2] = true; });
-        Game.Do("call - UIScene.nextWin GarageWin", "call - Loading.LoadToUI", "wait 0.3");
+        Game.Start(p => { p.hasBoughtCar = new[] { true, true, true, true, true, true }; p.hasBoughtVent[2] = true; });
+        Game.Do("call - UIScene.nextWin GarageWin", "call - Loading.LoadToUI", "wait 0.3", "click \"UI Root/SaleWin(Clone)/Close\"");
         Assert.Equal(WindowName.GarageWin, Game.Current.winName);
         Assert.Equal(1, GarageWin.currentTab);
         Assert.Equal(3, Scene.currentVentID);

@@ -49,12 +49,12 @@ public class LoadingTests
     [Fact]
     public void PanelScaleFollowsTheScreenAspect()
     {
-        Game.Start();
         Screen.width = 1600;
         Screen.height = 800;
-        Vector3 scale = new GameObject().AddComponent<ChangePanelScale>().transform.localScale;
+        Game.Start();
         Screen.width = 1280;
         Screen.height = 720;
+        Vector3 scale = Game.Find("UI Root/MainWin(Clone)/Bg").transform.localScale;
         Assert.Equal(1.2f, scale.x, 3);
         Assert.Equal(1.2f, scale.z, 3);
     }

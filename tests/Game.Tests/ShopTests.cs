@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +16,11 @@ public class ShopTests
     static GameSetting Setting
     {
         get { return Singleton<GameDataManager>.Instance.gameSetting; }
+    }
+
+    static string SavedSetting
+    {
+        get { return File.ReadAllText(Path.Combine(Application.persistentDataPath, "GameSetting.json")); }
     }
 
     [Fact]
@@ -106,9 +112,10 @@ public class ShopTests
         Singleton<Replay>.Instance.isReplay = false;
         a.HitBall();
         Assert.Equal("gameplay_hitball_2", a.sound.clip.name);
-        Game.Start(null, s => s.isSoundOn = false);
-        Game.Do("click UIScene/CarRoot");
-        Assert.Null(Singleton<AudioManager>.Instance.sound.clip);
+        Game.Do("key escape", "click \"UI Root/GarageWin(Clone)/Head/Setting\"", "click \"UI Root/SettingWin(Clone)/Sound\"");
+        a.PlayCountDown();
+        Assert.Equal("gameplay_hitball_2", a.sound.clip.name);
+        Assert.Contains("\"isSoundOn\":false", SavedSetting);
     }
 
     [Fact]
@@ -117,10 +124,12 @@ public class ShopTests
         Game.Start(null, s => { s.isMusicOn = false; QualityManager.CurrentQuality = Quality.Low; });
         AudioManager a = Singleton<AudioManager>.Instance;
         Assert.False(a.musicSource.isPlaying || On("AudioManager/Music"));
-        Game.Do("call AudioManager AudioManager.SetMusic true", "call AudioManager AudioManager.PlayBGM 1");
+        Game.Do("click " + M + "Head/Setting\"", "click \"UI Root/SettingWin(Clone)/Music\"", "call AudioManager AudioManager.PlayBGM 1");
         Assert.True(a.musicSource.isPlaying && On("AudioManager/Music"));
+        Assert.Contains("\"isMusicOn\":true", SavedSetting);
         Assert.Equal("bgm1", a.musicSource.clip.name);
-        Game.Do("click UIScene/CarRoot");
+        Game.Do("click \"UI Root/SettingWin(Clone)/Close\"", "click UIScene/CarRoot");
+        Assert.False(On("UI Root/SettingWin(Clone)"));
         Assert.Null(a.sound.clip);
         Assert.Null(a.LoadSfx("Audio/UI_tag"));
     }

@@ -16,7 +16,7 @@ public class StoryTests
             p.achievementProgress[20] = 150;
             p.achievementLevel[20] = 1;
         });
-        Game.Do("click \"UI Root/MainWin(Clone)/Achievement\"", "wait 1");
+        Game.Do("click \"UI Root/MainWin(Clone)/Head/Cup\"", "wait 1");
         AchievementView view = (AchievementView)Game.Current.view;
         Assert.Equal(21, view.achievementItem.Length);
         Assert.Equal("Gem Merchant", view.achievementItem[1].title.text);

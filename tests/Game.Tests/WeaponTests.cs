@@ -99,25 +99,30 @@ public class WeaponTests
     }
 
     [Fact]
-    public void SolidDoorClosesTheOwnGoalForThePropTime()
+    public void SolidDoorClosesTheOwnGoalForThePropTimeOfThePlayersLevel()
     {
-        PitchTests.Match(2);
+        PitchTests.Match(2, p => p.playerLevel = 3);
+        Assert.Equal(5.6f, PropsSystem.GetPropTime(PropType.SolidDoor, 0), 3);
         Use("Blue0", PropType.SolidDoor);
         Game.Do("wait 1");
         Use("Red2", PropType.SolidDoor);
+        Use("Blue1", PropType.SolidDoor);
         foreach (string door in new[] { "Pitch/BlueDoor", "Pitch/RedDoor" })
         {
             Assert.Equal(LayerMask.NameToLayer("SolidDoor"), Game.Find(door).layer);
             Assert.True(Game.Find(door + "/SolidDoor/Door").activeSelf);
             Assert.False(Game.Find(door + "/Trigger").activeSelf);
         }
-        Game.Do("wait 4");
+        Game.Do("enter Pitch/BlueDoor/Trigger Ball");
+        Assert.Equal(0, GameManager.instance.gameSession.redScores);
+        Game.Do("wait 4.7");
         Assert.True(Game.Find("Pitch/BlueDoor/Trigger").activeSelf);
         Assert.False(Game.Find("Pitch/BlueDoor/SolidDoor/Door").activeSelf);
         Assert.Equal(0, Game.Find("Pitch/BlueDoor").layer);
         Assert.False(Game.Find("Pitch/RedDoor/Trigger").activeSelf);
         Game.Do("wait 1");
         Assert.True(Game.Find("Pitch/RedDoor/Trigger").activeSelf);
+        Assert.Equal(0, Game.Find("Pitch/BlueDoor").layer);
     }
 
     [Fact]
