@@ -86,7 +86,7 @@ public static class Scenes
         GameObject carRoot = Child(scene, "CarRoot", typeof(CarRotation), typeof(BoxCollider));
         GameObject moodBox = Child(scene, "MoodBox", typeof(DragRotation), typeof(BoxCollider));
         Child(moodBox, "Weapon", typeof(Renderer), typeof(LoadWeaponTexture));
-        moodBox.SetActive(false);
+        moodBox.active = false;
         UIScene ui = scene.AddComponent<UIScene>();
         ui.mainCamera = cam;
         ui.carRoot = carRoot.transform;

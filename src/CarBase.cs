@@ -27,7 +27,7 @@ public class CarBase : MonoBehaviour
         }
         isDead = true;
         rigidbody.velocity = Vector3.zero;
-        body.SetActive(false);
+        body.active = false;
         PoolManager.Pools["Particle"].Spawn("baoza", transform.position);
         Singleton<AudioManager>.Instance.CarExplosion();
         StartCoroutine(Revive());
@@ -43,7 +43,7 @@ public class CarBase : MonoBehaviour
     {
         StopAllCoroutines();
         isDead = false;
-        body.SetActive(true);
+        body.active = true;
         transform.position = pos;
         rigidbody.velocity = Vector3.zero;
     }

@@ -51,7 +51,7 @@ public class GameWin : WindowBase
         gameView.redScoreLabel.text = session.redScores.ToString();
         CarBase car = Singleton<CarManager>.Instance.playerCar;
         PropType prop = car ? car.carProps.prop : PropType.None;
-        gameView.propBt.SetActive(prop != PropType.None);
+        gameView.propBt.active = prop != PropType.None;
         if (prop != PropType.None)
         {
             gameView.propSprite.spriteName = Singleton<PropsSystem>.Instance.GetSpriteName(prop);

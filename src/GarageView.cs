@@ -69,6 +69,6 @@ public class GarageView : WindowView
 
     public void ShowItemInfo(bool isShow)
     {
-        infoObj.SetActive(isShow);
+        infoObj.active = isShow;
     }
 }

@@ -23,10 +23,6 @@ public class MainWin : WindowBase
         }
     }
 
-    public override void OnEscape()
-    {
-    }
-
     public override void ChildWinBack(WindowBase child)
     {
         mainView.head.Refresh();

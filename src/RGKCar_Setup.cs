@@ -46,20 +46,20 @@ public class RGKCar_Setup : MonoBehaviour
         for (int i = 0; id >= 0 && i < root.childCount; i++)
         {
             Transform child = root.GetChild(i);
-            child.gameObject.SetActive(child.name == id.ToString());
+            child.gameObject.active = child.name == id.ToString();
         }
     }
 
     public void SetupBoostFire()
     {
-        boostFire.SetActive(true);
-        engineFire.SetActive(false);
+        boostFire.active = true;
+        engineFire.active = false;
     }
 
     public void SetEngineFire()
     {
-        boostFire.SetActive(false);
-        engineFire.SetActive(true);
+        boostFire.active = false;
+        engineFire.active = true;
     }
 
     public void ChageBoostFireID(int fireID)

@@ -24,8 +24,8 @@ public class ShopWin : WindowBase
     public override void Show()
     {
         base.Show();
-        shopView.coinTab.SetActive(isCoinTab);
-        shopView.gemTab.SetActive(!isCoinTab);
+        shopView.coinTab.active = isCoinTab;
+        shopView.gemTab.active = !isCoinTab;
     }
 
     void OnClose(GameObject go)

@@ -6,11 +6,11 @@ public class SolidDoor : MonoBehaviour
 
     public void CloseDoor()
     {
-        door.SetActive(true);
+        door.active = true;
     }
 
     public void OpenDoor()
     {
-        door.SetActive(false);
+        door.active = false;
     }
 }

@@ -8,7 +8,7 @@ public class VideoReward : MonoBehaviour
 
     public void ShowReward(bool isDouble, string spriteName, string text)
     {
-        gameObject.SetActive(true);
+        gameObject.active = true;
         UIEventListener.Get(bg).onClick = Close;
         sprite.spriteName = spriteName;
         label.text = text;
@@ -16,6 +16,6 @@ public class VideoReward : MonoBehaviour
 
     void Close(GameObject go)
     {
-        gameObject.SetActive(false);
+        gameObject.active = false;
     }
 }

@@ -17,7 +17,7 @@ public class WindowBase : MonoBehaviour
     {
         winName = (WindowName)System.Enum.Parse(typeof(WindowName), GetType().Name);
         view = Singleton<UIManager>.Instance.LoadUI("UI/" + GetType().Name).GetComponent<WindowView>();
-        view.gameObject.SetActive(false);
+        view.gameObject.active = false;
         Singleton<UIManager>.Instance.AddWindow(winName, this);
         Register();
     }

@@ -13,11 +13,11 @@ public class WindowView : MonoBehaviour
 
     public virtual void Show()
     {
-        gameObject.SetActive(true);
+        gameObject.active = true;
     }
 
     public virtual void Hide()
     {
-        gameObject.SetActive(false);
+        gameObject.active = false;
     }
 }

@@ -33,9 +33,4 @@ public static class NGUITools
     {
         return mb != null && mb.enabled && mb.gameObject.activeInHierarchy;
     }
-
-    public static void SetActive(GameObject go, bool state)
-    {
-        go.SetActive(state);
-    }
 }

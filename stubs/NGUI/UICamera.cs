@@ -1,4 +1,4 @@
-// Stands in for NGUI's UICamera and UIEventListener: the host's clicks, presses and drags reach the UI objects.
+// Stands in for NGUI's UICamera and UIEventListener: the host's clicks and drags reach the UI objects.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -7,7 +7,6 @@ public class UICamera : MonoBehaviour
     public class MouseOrTouch
     {
         public Vector2 pos;
-        public Vector2 delta;
         public GameObject current;
     }
 
@@ -28,11 +27,6 @@ public class UICamera : MonoBehaviour
         return Deliver(go, "OnClick", null);
     }
 
-    public static bool Press(GameObject go, bool pressed)
-    {
-        return Deliver(go, "OnPress", pressed);
-    }
-
     public static bool Drag(GameObject go, Vector2 delta)
     {
         if (!Deliver(go, "OnDragStart", null))
@@ -40,7 +34,6 @@ public class UICamera : MonoBehaviour
             return false;
         }
         currentTouch.pos = new Vector2(currentTouch.pos.x + delta.x, currentTouch.pos.y + delta.y);
-        currentTouch.delta = delta;
         go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
         return true;
@@ -60,7 +53,6 @@ public class UICamera : MonoBehaviour
             currentTouch.pos = new Vector2(p.x, p.y);
         }
         currentTouch.current = go;
-        currentTouch.delta = new Vector2(0f, 0f);
         go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
         return true;
     }
@@ -69,12 +61,8 @@ public class UICamera : MonoBehaviour
 public class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
-    public delegate void BoolDelegate(GameObject go, bool state);
-    public delegate void VectorDelegate(GameObject go, Vector2 delta);
 
     public VoidDelegate onClick;
-    public BoolDelegate onPress;
-    public VectorDelegate onDrag;
 
     public static UIEventListener Get(GameObject go)
     {
@@ -87,22 +75,6 @@ public class UIEventListener : MonoBehaviour
         if (onClick != null)
         {
             onClick(gameObject);
-        }
-    }
-
-    void OnPress(bool pressed)
-    {
-        if (onPress != null)
-        {
-            onPress(gameObject, pressed);
-        }
-    }
-
-    void OnDrag(Vector2 delta)
-    {
-        if (onDrag != null)
-        {
-            onDrag(gameObject, delta);
         }
     }
 }

@@ -41,7 +41,7 @@ public class UIPanel : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted }
+    public enum Movement { Horizontal, Vertical }
 
     public Movement movement = Movement.Horizontal;
 

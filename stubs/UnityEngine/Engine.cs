@@ -7,8 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine;
 public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32 }
-public enum RuntimePlatform { WindowsPlayer = 2, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+public enum KeyCode { Escape = 27 }
 
 public static class EngineHost
 {
@@ -19,7 +18,6 @@ public static class EngineHost
     static Action[] scenes = new Action[0];
     static int pendingLevel = -1;
     static AsyncOperation pendingOp;
-    public static bool QuitRequested;
 
     public static void SetScenes(params Action[] builders) => scenes = builders;
     public static GameObject[] Roots => all.Where(g => g.transform.p is null).ToArray();
@@ -42,7 +40,6 @@ public static class EngineHost
         pendingLevel = -1; pendingOp = null;
         Application.loadedLevel = -1;
         Time.time = 0; Time.frameCount = 0; Time.timeScale = 1;
-        QuitRequested = false;
     }
 
     public static void Step()
@@ -242,7 +239,6 @@ public static class Application
 {
     public static int loadedLevel { get; internal set; } = -1;
     public static string persistentDataPath { get; set; } = "save";
-    public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
     public static void LoadLevel(int index) => EngineHost.Load(index, null);
     public static AsyncOperation LoadLevelAsync(int index)
     {
@@ -254,7 +250,6 @@ public static class Application
     {
         foreach (var m in EngineHost.all.SelectMany(g => g.comps.OfType<MonoBehaviour>()).ToList())
             if (!m.destroyed) EngineHost.Call(m, "OnApplicationQuit");
-        EngineHost.QuitRequested = true;
     }
 }
 
@@ -280,7 +275,6 @@ public static class Screen
 public static class Debug
 {
     public static void Log(object message) => Console.WriteLine("Log: " + message);
-    public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
     public static void LogError(object message) => Console.WriteLine("Error: " + message);
 }
 

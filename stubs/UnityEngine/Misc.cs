@@ -2,25 +2,15 @@
 using System;
 
 namespace UnityEngine;
-public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-[Flags]
-public enum RigidbodyConstraints
-{
-    None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-    FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-    FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
-}
+public enum ForceMode { VelocityChange = 2, Acceleration = 5 }
+public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 
 public class Rigidbody : Component
 {
     public Vector3 velocity;
-    public bool useGravity = true, isKinematic;
-    public float mass = 1;
+    public bool useGravity = true;
     public RigidbodyConstraints constraints;
-    public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) =>
-        velocity += mode == ForceMode.Force ? force * (Time.fixedDeltaTime / mass)
-            : mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime
-            : mode == ForceMode.Impulse ? force / mass : force;
+    public void AddForce(Vector3 force, ForceMode mode) => velocity += mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime : force;
 }
 
 public class Collider : Behaviour
@@ -34,7 +24,6 @@ public class SphereCollider : Collider { }
 public class Collision
 {
     public GameObject gameObject { get; }
-    public Transform transform => gameObject.transform;
     public Collision(GameObject other) { gameObject = other; }
 }
 
@@ -44,14 +33,12 @@ public class Texture2D : Texture { }
 public class Material : Object
 {
     public Texture mainTexture;
-    public Color color = Color.white;
 }
 
 public class Renderer : Behaviour
 {
     [SerializeField] Material mat;
     public Material sharedMaterial { get => mat ?? (mat = new Material { name = "Material" }); set => mat = value; }
-    public Material material { get => sharedMaterial; set => mat = value; }
 }
 
 public class AudioClip : Object
@@ -82,9 +69,7 @@ public class AudioSource : Behaviour
     public int timeSamples => isPlaying ? (int)((Time.time - started) * clip.frequency) % Math.Max(1, clip.samples) : 0;
     public void Play() { playing = true; started = Time.time; }
     public void Stop() => playing = false;
-    public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
 }
-public class AudioListener : Behaviour { }
 
 public class Camera : Behaviour
 {
@@ -106,19 +91,12 @@ public class Camera : Behaviour
     }
 }
 
-public class Animation : Behaviour
-{
-    public int direction = 1, playCount;
-    public bool isPlaying { get; private set; }
-    public bool Play() { isPlaying = true; playCount++; return true; }
-    public void Stop() => isPlaying = false;
-}
+public class Animation : Behaviour { }
 
 public class ParticleSystem : Component
 {
     public bool isPlaying { get; private set; }
     public void Play() => isPlaying = true;
-    public void Stop() => isPlaying = false;
 }
 
 public class Light : Behaviour { }

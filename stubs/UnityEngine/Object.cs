@@ -49,12 +49,9 @@ public class Component : Object
     public string tag { get => go.tag; set => go.tag = value; }
     public bool CompareTag(string t) => go.tag == t;
     public T GetComponent<T>() => go.GetComponent<T>();
-    public Component GetComponent(Type t) => go.GetComponent(t);
     public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
     public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-    public void SendMessage(string m, object arg = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.SendMessage(m, arg, o);
-    public void SendMessage(string m, SendMessageOptions o) => go.SendMessage(m, null, o);
     public Rigidbody rigidbody => go.GetComponent<Rigidbody>();
     public Collider collider => go.GetComponent<Collider>();
     public Renderer renderer => go.GetComponent<Renderer>();
@@ -74,12 +71,8 @@ public class MonoBehaviour : Behaviour
 {
     internal bool awoken, on, started, dying;
     public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCo(this, routine);
-    public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
     public void StopAllCoroutines() => EngineHost.StopCos(this);
     public void Invoke(string methodName, float time) => EngineHost.invokes.Add((this, methodName, Time.time + time));
-    public void CancelInvoke() => EngineHost.invokes.RemoveAll(i => ReferenceEquals(i.m, this));
-    public void CancelInvoke(string methodName) => EngineHost.invokes.RemoveAll(i => ReferenceEquals(i.m, this) && i.name == methodName);
-    public bool IsInvoking(string methodName) => EngineHost.invokes.Exists(i => ReferenceEquals(i.m, this) && i.name == methodName);
     public static void print(object message) => Debug.Log(message);
 }
 
@@ -108,8 +101,3 @@ public class AsyncOperation : YieldInstruction
 }
 
 [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
-[AttributeUsage(AttributeTargets.Class)]
-public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }

@@ -24,11 +24,6 @@ public static class Resources
         o.name = Path.GetFileName(path);
         return cache[path] = o;
     }
-    public static T Load<T>(string path) where T : Object
-    {
-        var o = Load(path);
-        return o is GameObject g && typeof(Component).IsAssignableFrom(typeof(T)) ? g.GetComponent(typeof(T)) as T : o as T;
-    }
 }
 
 static class Prefab
@@ -242,16 +237,6 @@ static class Prefab
 public static class JsonUtility
 {
     static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
-    public static string ToJson(object obj, bool prettyPrint = false) =>
-        obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? new JsonSerializerOptions(options) { WriteIndented = true } : options);
+    public static string ToJson(object obj) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), options);
     public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
-    public static void FromJsonOverwrite(string json, object objectToOverwrite)
-    {
-        using var doc = JsonDocument.Parse(json);
-        foreach (var p in doc.RootElement.EnumerateObject())
-        {
-            var f = objectToOverwrite.GetType().GetField(p.Name);
-            if (f != null) f.SetValue(objectToOverwrite, p.Value.Deserialize(f.FieldType, options));
-        }
-    }
 }

@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine: Transform (hierarchy and local/world pose).
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine;
 public enum Space { World, Self }
 
-public sealed class Transform : Component, IEnumerable
+public sealed class Transform : Component
 {
     internal Transform p;
     internal List<Transform> kids = new();
@@ -15,7 +14,6 @@ public sealed class Transform : Component, IEnumerable
     public Vector3 localScale { get; set; } = Vector3.one;
 
     internal IEnumerable<Transform> Tree() => new[] { this }.Concat(kids.ToArray().SelectMany(k => k.Tree())).ToList();
-    public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
 
     public Transform parent { get => p; set => SetParent(value, true); }
     public void SetParent(Transform np, bool worldPositionStays = true)
@@ -62,8 +60,6 @@ public sealed class Transform : Component, IEnumerable
     public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
     public Vector3 lossyScale => p is null ? localScale : Vector3.Scale(p.lossyScale, localScale);
     public Vector3 forward => rotation * Vector3.forward;
-    public Vector3 right => rotation * Vector3.right;
-    public Vector3 up => rotation * Vector3.up;
 
     static Vector3 Div(Vector3 a, Vector3 b) =>
         new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);

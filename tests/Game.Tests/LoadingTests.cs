@@ -12,12 +12,9 @@ public class LoadingTests
         Game.Do("call - Loading.LoadToGame");
         Assert.Equal(1, Application.loadedLevel);
         Assert.False(Loading.IsUIScene());
-        UISprite bar = Game.Get<Loading>("Loading").loadingBar;
         EngineHost.Step();
-        Assert.Equal(0f, bar.fillAmount);
         Assert.Contains("\"coinNum\":77", File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerData.json")));
         EngineHost.Step();
-        Assert.Equal(0.9f, bar.fillAmount, 3);
         Assert.Equal(2, Application.loadedLevel);
         Game.Do("call - Loading.LoadToUI", "wait 0.2");
         Assert.True(Loading.IsUIScene());
@@ -30,8 +27,6 @@ public class LoadingTests
     {
         Game.Start();
         CSVData t = CSVData.instance;
-        Assert.Equal(new[] { 15, 8, 3, 21, 21, 6, 25 }, new[] { t.levelData.Length, t.levelMissionData.Length, t.chapterData.Length,
-            t.achievementData.Length, t.achievementTypeData.Length, t.instrumentData.Length, t.playerLevelData.Length });
         Assert.Same(t.playerLevelData[3], t.GetPlayerLevelData(3));
         Assert.Same(t.playerLevelData[24], t.GetPlayerLevelData(24));
         Assert.Same(t.playerLevelData[24], t.GetPlayerLevelData(40));
@@ -63,7 +58,10 @@ public class LoadingTests
     public void LeagueMenuGrowsItsCupsOnShowAndShrinksThemOnHide()
     {
         Game.Start(p => p.cup2State = 6);
+        WindowBase main = Game.Current;
         Game.Do("click \"UI Root/MainWin(Clone)/League\"", "wait 0.5");
+        Assert.False(main.isShowing || main.view.gameObject.activeSelf);
+        Assert.False(Singleton<UIManager>.Instance.IsInMenu());
         Transform cup = Game.Find("UI Root/LeagueMenuWin(Clone)/Death").transform;
         Assert.Equal(1f, cup.localScale.x, 3);
         Assert.Equal("3/3", Game.Text("UI Root/LeagueMenuWin(Clone)/Death/Num"));

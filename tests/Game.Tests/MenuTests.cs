@@ -10,9 +10,12 @@ public class MenuTests
         Assert.Equal(WindowName.SaleWin, Game.Current.winName);
         Assert.Equal(WindowName.GarageWin, Game.Current.callerWin.winName);
         Assert.Equal(Game.Current.callerWin.view.depth + 10, Game.Current.view.depth);
+        WindowBase sale = Game.Current;
         Game.Do("key escape");
         Assert.Equal(WindowName.GarageWin, Game.Current.winName);
         Assert.False(Game.Find("UI Root/SaleWin(Clone)").activeSelf);
+        Assert.False(sale.isShowing);
+        Assert.Null(sale.callerWin);
         Game.Do("key escape", "key escape");
         Assert.Equal(WindowName.MainWin, Game.Current.winName);
         Assert.True(Game.Current.isShowing);
@@ -35,6 +38,8 @@ public class MenuTests
     public void GarageTutorialIgnoresTheBackKeyUntilItsOrnamentIsBought()
     {
         Game.Start(p => p.tutorialState = 2);
+        Assert.Equal(3, GarageWin.currentTab);
+        Assert.True(TutorialManager.isInTut);
         Game.Do("key escape", "wait 0.1");
         Assert.Equal(WindowName.GarageWin, Game.Current.winName);
         Assert.False(Game.Find("UI Root/SaleWin(Clone)").activeSelf);

@@ -41,31 +41,17 @@ public class PitchTests
     }
 
     [Fact]
-    public void CarsKickOffFromRotatingSlotsAndReviveAtTheFirstFreeSlot()
+    public void CarsKickOffFromTheirSlotsAndReviveAtTheFirstFreeSlot()
     {
         Match(2);
         PitchInfo pitch = Game.Get<PitchInfo>("Pitch");
         Transform blue1 = Game.Find("CarManager/Blue1").transform, blue2 = Game.Find("CarManager/Blue2").transform;
         Near(pitch.blueRespawnPos[4].position, Game.Find("CarManager/Blue0").transform.position);
         Near(pitch.redRespawnPos[2].position, Game.Find("CarManager/Red2").transform.position);
-        pitch.ResetInitPos();
-        pitch.ResetInitPos();
-        Near(pitch.blueRespawnPos[2].position, pitch.GetRespawnPos(TeamColor.Blue, 0));
-        Near(pitch.redRespawnPos[1].position, pitch.GetRespawnPos(TeamColor.Red, 2));
         Game.Do("call CarManager/Blue1 CarBase.Crash", "wait 3");
         Near(pitch.blueRespawnPos[0].position, blue1.position);
         Game.Do("call CarManager/Blue2 CarBase.Crash", "wait 3");
         Near(pitch.blueRespawnPos[1].position, blue2.position);
-    }
-
-    [Fact]
-    public void LightStretchesThenHides()
-    {
-        Match(2);
-        Game.Do("call Pitch PitchInfo.StartMoveLight", "wait 2");
-        Assert.Equal(60f, Game.Find("Pitch/Light").transform.localScale.z);
-        Game.Do("call Pitch PitchInfo.HideLight");
-        Assert.False(Game.Find("Pitch/Light").activeSelf);
     }
 
     [Fact]

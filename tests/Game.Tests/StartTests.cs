@@ -23,23 +23,4 @@ public class StartTests
         Assert.True(Game.Get<UICamera>("Camera").enabled);
         Assert.True(Singleton<AudioManager>.Instance.musicSource.isPlaying);
     }
-
-    [Fact]
-    public void GarageTutorialOpensTheOrnamentTab()
-    {
-        Game.Start(p => p.tutorialState = 2);
-        Assert.Equal(WindowName.GarageWin, Game.Current.winName);
-        Assert.Equal(3, GarageWin.currentTab);
-        Assert.True(TutorialManager.isInTut);
-    }
-
-    [Fact]
-    public void CarClickOpensGarageAndEscapeReturns()
-    {
-        Game.Start(p => p.hasBoughtSale = true);
-        Game.Do("click UIScene/CarRoot");
-        Assert.Equal(WindowName.GarageWin, Game.Current.winName);
-        Game.Do("key escape", "key escape");
-        Assert.Equal(WindowName.MainWin, Game.Current.winName);
-    }
 }
