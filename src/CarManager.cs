@@ -13,6 +13,8 @@ public class CarManager : MonoBehaviour
     public PitchInfo pitch;
     public CarBase playerCar;
     public List<CarBase> cars = new List<CarBase>();
+    // The steel gates holding each team's door, by TeamColor.
+    public int[] doorGates = new int[2];
 
     void Awake()
     {
@@ -21,7 +23,17 @@ public class CarManager : MonoBehaviour
         bool normal = GlobalData.gameType == BattleType.NormalMatch;
         int state = normal ? playerData.cup1State : playerData.cup2State;
         MatchInfo[] cup = normal ? playerData.normalMatchCup : playerData.deathCup;
-        opTeamIdx = cup[state < 3 ? 0 : (state < 6 ? 4 : 6)].teamIdx2;
+        // The player's match of the round: first round 0, semi-final 4, final 6.
+        int match = 0;
+        if (state >= 6)
+        {
+            match = 6;
+        }
+        else if (state >= 3)
+        {
+            match = 4;
+        }
+        opTeamIdx = cup[match].teamIdx2;
     }
 
     void Start()
@@ -33,9 +45,21 @@ public class CarManager : MonoBehaviour
             TeamColor color = i < 3 ? TeamColor.Blue : TeamColor.Red;
             int idx = i % 3;
             bool isPlayer = i == 0;
-            Transform car = isPlayer
-                ? LoadShowingCar(playerData.carID, playerData.wheelID, playerData.ventID, playerData.orID, false)
-                : LoadShowingCar(((i < 3 ? playerData.carID : opTeamIdx) + idx) % 6, 1, 1, 0, false);
+            Transform car;
+            if (isPlayer)
+            {
+                car = LoadShowingCar(playerData.carID, playerData.wheelID, playerData.ventID, playerData.orID, false);
+            }
+            else
+            {
+                // The player's team mates follow the player's car, the opponents the opponent team's.
+                int firstCar = opTeamIdx;
+                if (color == TeamColor.Blue)
+                {
+                    firstCar = playerData.carID;
+                }
+                car = LoadShowingCar((firstCar + idx) % 6, 1, 1, 0, false);
+            }
             car.name = color.ToString() + idx;
             car.parent = transform;
             car.eulerAngles = new Vector3(0, color == TeamColor.Blue ? 0 : 180, 0);

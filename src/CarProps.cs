@@ -57,13 +57,10 @@ public class CarProps : MonoBehaviour
                 mine.GetComponent<Mine>().Init(gameObject);
                 break;
             case PropType.SolidDoor:
-                // The doors share one saved layer: a door still solid goes back to normal before it is made solid again.
-                GameObject doorTrigger = car.teamColor == TeamColor.Red ? cm.pitch.redDoorCollider : cm.pitch.blueDoorCollider;
-                if (!doorTrigger.active)
+                if (cm.doorGates[(int)car.teamColor]++ == 0)
                 {
-                    cm.pitch.ChangeDoorToNormal(car.teamColor);
+                    cm.pitch.ChangeDoorToSolid(car.teamColor);
                 }
-                cm.pitch.ChangeDoorToSolid(car.teamColor);
                 StartCoroutine(Hold(type, null, time));
                 break;
             case PropType.Shield:
@@ -73,7 +70,16 @@ public class CarProps : MonoBehaviour
                 StartCoroutine(Hold(type, ps.GetSpike(), time));
                 break;
             default:
-                StartCoroutine(Hold(type, type == PropType.Ice ? ps.GetIce() : (type == PropType.Wave ? ps.GetWave() : null), time));
+                GameObject fx = null;
+                if (type == PropType.Ice)
+                {
+                    fx = ps.GetIce();
+                }
+                else if (type == PropType.Wave)
+                {
+                    fx = ps.GetWave();
+                }
+                StartCoroutine(Hold(type, fx, time));
                 foreach (CarBase other in cm.cars)
                 {
                     if (other.teamColor != car.teamColor && (type == PropType.TimeStop || (other.transform.position - transform.position).magnitude < areaRadius))
@@ -121,7 +127,11 @@ public class CarProps : MonoBehaviour
         }
         if (type == PropType.SolidDoor)
         {
-            Singleton<CarManager>.Instance.pitch.ChangeDoorToNormal(car.teamColor);
+            CarManager cm = Singleton<CarManager>.Instance;
+            if (--cm.doorGates[(int)car.teamColor] == 0)
+            {
+                cm.pitch.ChangeDoorToNormal(car.teamColor);
+            }
         }
     }
 

@@ -31,7 +31,16 @@ public class ChampionShipWin : WindowBase
             {
                 gameView.lineSprites[i / 2].enabled = played;
             }
-            if (state < (i < 8 ? 0 : i < 12 ? 3 : 6))
+            int roundState = 0;
+            if (i >= 12)
+            {
+                roundState = 6;
+            }
+            else if (i >= 8)
+            {
+                roundState = 3;
+            }
+            if (state < roundState)
             {
                 gameView.HideIdx(i);
                 continue;

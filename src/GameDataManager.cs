@@ -42,8 +42,16 @@ public class GameDataManager : MonoBehaviour
     void Awake()
     {
         DontDestroyOnLoad(gameObject);
-        playerData = Load<PlayerData>("PlayerData.json") ?? new PlayerData();
-        gameSetting = Load<GameSetting>("GameSetting.json") ?? new GameSetting();
+        playerData = Load<PlayerData>("PlayerData.json");
+        if (playerData == null)
+        {
+            playerData = new PlayerData();
+        }
+        gameSetting = Load<GameSetting>("GameSetting.json");
+        if (gameSetting == null)
+        {
+            gameSetting = new GameSetting();
+        }
     }
 
     static T Load<T>(string file) where T : class

@@ -20,7 +20,7 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A goal counts for the team the door is not, and the ball goes back to the centre.
+    /// A goal counts for the team the door is not, plays the goal sound, and the ball goes back to the centre.
     /// </summary>
     public void OnGoal(Goal_Data goal)
     {
@@ -32,6 +32,7 @@ public class GameManager : MonoBehaviour
         {
             gameSession.blueScores++;
         }
+        Singleton<AudioManager>.Instance.BallExplosion();
         goal.ball.GetComponent<Ball>().ResetBall();
     }
 

@@ -48,7 +48,18 @@ public class GarageView : WindowView
     {
         int delta = newBP - oldBP;
         bpLabel.text = newBP.ToString();
-        bpDeltaLabel.text = delta > 0 ? "+" + delta : (delta < 0 ? delta.ToString() : string.Empty);
+        if (delta > 0)
+        {
+            bpDeltaLabel.text = "+" + delta;
+        }
+        else if (delta < 0)
+        {
+            bpDeltaLabel.text = delta.ToString();
+        }
+        else
+        {
+            bpDeltaLabel.text = string.Empty;
+        }
     }
 
     /// <summary>

@@ -33,7 +33,16 @@ public class QuestWin : WindowBase
         {
             return 2;
         }
-        return (daily ? playerData.dailyQuestProgress[j] : playerData.weeklyQuestProgress[j]) >= Row(i)[1] ? 1 : 0;
+        int progress = playerData.weeklyQuestProgress[j];
+        if (daily)
+        {
+            progress = playerData.dailyQuestProgress[j];
+        }
+        if (progress >= Row(i)[1])
+        {
+            return 1;
+        }
+        return 0;
     }
 
     // type, value and reward of quest i.

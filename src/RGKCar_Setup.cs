@@ -17,12 +17,14 @@ public class RGKCar_Setup : MonoBehaviour
 
     public void ChangeWheel(int id)
     {
-        ShowChild(wheels, shownWheel = id);
+        shownWheel = id;
+        ShowChild(wheels, shownWheel);
     }
 
     public void ChangeVent(int id)
     {
-        ShowChild(vents, shownVent = id);
+        shownVent = id;
+        ShowChild(vents, shownVent);
     }
 
     /// <summary>
@@ -30,7 +32,8 @@ public class RGKCar_Setup : MonoBehaviour
     /// </summary>
     public void ChangeOrnament(int orID)
     {
-        ShowChild(ornaments, shownOrnament = orID);
+        shownOrnament = orID;
+        ShowChild(ornaments, shownOrnament);
     }
 
     // SetActiveRecursively (the garage's ShowCar) turns every part on; the shown ones are set again.

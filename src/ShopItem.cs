@@ -15,15 +15,66 @@ public class ShopItem : MonoBehaviour
         get { return Singleton<UIManager>.Instance.GetWindowByName(WindowName.GarageWin) as GarageWin; }
     }
 
-    T ByTab<T>(params T[] values)
-    {
-        return values[tab];
-    }
-
     bool IsBought()
     {
         PlayerData p = Singleton<GameDataManager>.Instance.playerData;
-        return ByTab(p.hasBoughtCar, p.hasBoughtVent, p.hasBoughtWheel, p.hasBoughtOr, p.hasBoughtFire, p.hasBoughtWeapon)[id];
+        switch (tab)
+        {
+            case 0:
+                return p.hasBoughtCar[id];
+            case 1:
+                return p.hasBoughtVent[id];
+            case 2:
+                return p.hasBoughtWheel[id];
+            case 3:
+                return p.hasBoughtOr[id];
+            case 4:
+                return p.hasBoughtFire[id];
+            default:
+                return p.hasBoughtWeapon[id];
+        }
+    }
+
+    // The part of this tab shown on the display car.
+    int ShownID()
+    {
+        UIScene s = Singleton<UIScene>.Instance;
+        switch (tab)
+        {
+            case 0:
+                return s.currentCarID;
+            case 1:
+                return s.currentVentID;
+            case 2:
+                return s.currentWheelID;
+            case 3:
+                return s.currentOrID;
+            case 4:
+                return s.currentFireID;
+            default:
+                return s.currentWeaponID;
+        }
+    }
+
+    // The part of this tab the player has equipped.
+    int EquippedID()
+    {
+        PlayerData p = Singleton<GameDataManager>.Instance.playerData;
+        switch (tab)
+        {
+            case 0:
+                return p.carID;
+            case 1:
+                return p.ventID;
+            case 2:
+                return p.wheelID;
+            case 3:
+                return p.orID;
+            case 4:
+                return p.fireID;
+            default:
+                return p.weaponID;
+        }
     }
 
     public void ShowItem()
@@ -70,8 +121,7 @@ public class ShopItem : MonoBehaviour
     public void ShowMark()
     {
         ownMark.enabled = IsBought();
-        UIScene s = Singleton<UIScene>.Instance;
-        if (ByTab(s.currentCarID, s.currentVentID, s.currentWheelID, s.currentOrID, s.currentFireID, s.currentWeaponID) == id)
+        if (ShownID() == id)
         {
             ShowButtons();
         }
@@ -79,9 +129,8 @@ public class ShopItem : MonoBehaviour
 
     void ShowButtons()
     {
-        PlayerData p = Singleton<GameDataManager>.Instance.playerData;
         GarageWin win = Window;
-        if (ByTab(p.carID, p.ventID, p.wheelID, p.orID, p.fireID, p.weaponID) == id)
+        if (EquippedID() == id)
         {
             win.ShowEquip();
             return;

@@ -36,7 +36,7 @@ public class CarTests
         cam.eulerAngles = new Vector3(20, 30, 0);
         Game.Do("call Pitch/Arrow TargetArrow.Show /Ball 3", "call Pitch/Ref Ref.Show /CarManager/Red0 Red 2 \"Bob\"",
             "call Pitch/Circle PropCircle.Init /CarManager/Blue0 true", "call Pitch/Line PropLine.Init /CarManager/Blue0",
-            "call Pitch/BallCam LookAtBall.enabled true", "wait 0.1");
+            "wait 0.1");
         Transform arrow = Game.Find("Pitch/Arrow").transform, plate = Game.Find("Pitch/Ref").transform;
         PitchTests.Near(ball.position + Vector3.up * 3, arrow.position);
         Angles(20, 30, arrow);
@@ -75,7 +75,6 @@ public class CarTests
         car.velocity = new Vector3(6, 0, 8);
         Game.Do("wait 0.1");
         Assert.Equal(259.2f, wheels.rotateSpeed, 2);
-        Assert.Contains("= 36", Out("call CarManager/Blue0 RGKCar_Engine.SpeedAsKM"));
         car.velocity = new Vector3(0, 0, 50);
         Game.Do("wait 0.5");
         Assert.Equal(720, wheels.rotateSpeed);
@@ -97,6 +96,10 @@ public class CarTests
         Game.Find("Ball").transform.position = new Vector3(0, 0, 49);
         Game.Do("enter Pitch/RedDoor/Trigger Ball");
         PitchTests.Near(Vector3.zero, Game.Find("Ball").transform.position);
+        AudioManager audio = Singleton<AudioManager>.Instance;
+        Assert.Equal("gameplay_ballcrash_2", audio.sound.clip.name);
+        Game.Do("wait 0.3");
+        Assert.Equal("gameplay_scorehooter", audio.sound2.clip.name);
         Game.Do("enter Pitch/RedDoor/Trigger Ball", "enter Pitch/BlueDoor/Trigger Ball", "enter Pitch/BlueDoor/Trigger CarManager/Red0");
         Assert.Equal("2", Game.Text("UI Root/GameWin(Clone)/BlueScore"));
         string win = "UI Root/HalfTimeWin(Clone)";

@@ -48,7 +48,7 @@ public class ChampionshipTests
     }
 
     [Fact]
-    public void BracketShowsPlayedScoresWinnersAndTheRoundsReached()
+    public void BracketShowsPlayedScoresAndTheTeamsOfTheRoundsReached()
     {
         Game.Start(p =>
         {

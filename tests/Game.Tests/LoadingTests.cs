@@ -5,7 +5,7 @@ using Xunit;
 public class LoadingTests
 {
     [Fact]
-    public void LoadingSavesFillsItsBarAndGoesToTheMatchAndBack()
+    public void LoadingSavesThenGoesToTheMatchAndBack()
     {
         Game.Start();
         Singleton<GameDataManager>.Instance.CoinNum = 77;

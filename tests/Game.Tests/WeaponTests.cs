@@ -107,22 +107,28 @@ public class WeaponTests
         Game.Do("wait 1");
         Use("Red2", PropType.SolidDoor);
         Use("Blue1", PropType.SolidDoor);
+        // The first blue gate ends after 5.6 s; Blue1's, like Red2's, holds its door 1 s longer.
+        foreach (string wait in new[] { "wait 0", "wait 4.7" })
+        {
+            Game.Do(wait);
+            foreach (string door in new[] { "Pitch/BlueDoor", "Pitch/RedDoor" })
+            {
+                Assert.Equal(LayerMask.NameToLayer("SolidDoor"), Game.Find(door).layer);
+                Assert.True(Game.Find(door + "/SolidDoor/Door").activeSelf);
+                Assert.False(Game.Find(door + "/Trigger").activeSelf);
+            }
+            Game.Do("enter Pitch/BlueDoor/Trigger Ball");
+            Assert.Equal(0, GameManager.instance.gameSession.redScores);
+        }
+        Game.Do("wait 1");
         foreach (string door in new[] { "Pitch/BlueDoor", "Pitch/RedDoor" })
         {
-            Assert.Equal(LayerMask.NameToLayer("SolidDoor"), Game.Find(door).layer);
-            Assert.True(Game.Find(door + "/SolidDoor/Door").activeSelf);
-            Assert.False(Game.Find(door + "/Trigger").activeSelf);
+            Assert.Equal(0, Game.Find(door).layer);
+            Assert.False(Game.Find(door + "/SolidDoor/Door").activeSelf);
+            Assert.True(Game.Find(door + "/Trigger").activeSelf);
         }
         Game.Do("enter Pitch/BlueDoor/Trigger Ball");
-        Assert.Equal(0, GameManager.instance.gameSession.redScores);
-        Game.Do("wait 4.7");
-        Assert.True(Game.Find("Pitch/BlueDoor/Trigger").activeSelf);
-        Assert.False(Game.Find("Pitch/BlueDoor/SolidDoor/Door").activeSelf);
-        Assert.Equal(0, Game.Find("Pitch/BlueDoor").layer);
-        Assert.False(Game.Find("Pitch/RedDoor/Trigger").activeSelf);
-        Game.Do("wait 1");
-        Assert.True(Game.Find("Pitch/RedDoor/Trigger").activeSelf);
-        Assert.Equal(0, Game.Find("Pitch/BlueDoor").layer);
+        Assert.Equal(1, GameManager.instance.gameSession.redScores);
     }
 
     [Fact]
