@@ -43,21 +43,22 @@ public class GameDataManager : MonoBehaviour
     {
         DontDestroyOnLoad(gameObject);
         playerData = Load<PlayerData>("PlayerData.json");
-        if (playerData == null)
-        {
-            playerData = new PlayerData();
-        }
         gameSetting = Load<GameSetting>("GameSetting.json");
-        if (gameSetting == null)
-        {
-            gameSetting = new GameSetting();
-        }
     }
 
-    static T Load<T>(string file) where T : class
+    // The saved one, else a new one.
+    static T Load<T>(string file) where T : class, new()
     {
         string path = Path.Combine(Application.persistentDataPath, file);
-        return File.Exists(path) ? JsonUtility.FromJson<T>(File.ReadAllText(path)) : null;
+        if (File.Exists(path))
+        {
+            T saved = JsonUtility.FromJson<T>(File.ReadAllText(path));
+            if (saved != null)
+            {
+                return saved;
+            }
+        }
+        return new T();
     }
 
     public void Save()

@@ -33,16 +33,22 @@ public class QuestWin : WindowBase
         {
             return 2;
         }
-        int progress = playerData.weeklyQuestProgress[j];
-        if (daily)
-        {
-            progress = playerData.dailyQuestProgress[j];
-        }
-        if (progress >= Row(i)[1])
+        if (Progress(i) >= Row(i)[1])
         {
             return 1;
         }
         return 0;
+    }
+
+    // The player's progress on quest i.
+    static int Progress(int i)
+    {
+        PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
+        if (i < 4)
+        {
+            return playerData.dailyQuestProgress[i];
+        }
+        return playerData.weeklyQuestProgress[i - 4];
     }
 
     // type, value and reward of quest i.
@@ -66,11 +72,10 @@ public class QuestWin : WindowBase
     public override void Show()
     {
         base.Show();
-        PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
         for (int i = 0; i < gameView.rows.Length; i++)
         {
             int[] row = Row(i);
-            int progress = i < 4 ? playerData.dailyQuestProgress[i] : playerData.weeklyQuestProgress[i - 4];
+            int progress = Progress(i);
             string[] marks = { "", "  +" + row[2], "  OK" };
             gameView.rows[i].text = string.Format(CSVData.instance.questTypeData[row[0]].quest, row[1]) + "  " + Mathf.Min(progress, row[1]) + "/" + row[1] + marks[State(i)];
         }
