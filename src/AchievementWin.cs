@@ -62,6 +62,7 @@ public class AchievementWin : WindowBase
         {
             AndroidJavaClass jc = new AndroidJavaClass("org.roid.sharp.ILBridge");
             jc.CallStatic("mediaLoadInter");
+            jc.Dispose();
         }
     }
 

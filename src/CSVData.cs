@@ -59,33 +59,37 @@ public class CSVData : MonoBehaviour {
 	}
 	
 	private static Dictionary<string, string> textDic;
+	private static bool textTranslated;
 	private string questTypeDataText(string englishText)
 	{
-		foreach(var data in questTypeData){
-			data.quest = questTypeDataText(data.quest);
-		}
+		if(!textTranslated){
+			textTranslated = true;
+			foreach(var data in questTypeData){
+				data.quest = questTypeDataText(data.quest);
+			}
 		
-		foreach(var data in levelMissionData)
-		{
-			data.mission = levelMissionDataText(data.mission);
-		}
+			foreach(var data in levelMissionData)
+			{
+				data.mission = levelMissionDataText(data.mission);
+			}
 		
-		for(int i=0; i<chapterData.Length; ++i){
-			var data = chapterData[i];
-			data.title = levelMissionDataText(data.title);
-			chapterData[i].content = levelMissionDataText(data.content);
-		}
+			for(int i=0; i<chapterData.Length; ++i){
+				var data = chapterData[i];
+				data.title = levelMissionDataText(data.title);
+				chapterData[i].content = levelMissionDataText(data.content);
+			}
 		
-		foreach(var data in achievementTypeData){
-			data.title = questTypeDataText(data.title);
-			data.type = questTypeDataText(data.type);
-		}
+			foreach(var data in achievementTypeData){
+				data.title = questTypeDataText(data.title);
+				data.type = questTypeDataText(data.type);
+			}
 		
-		foreach(var data in weaponData){
-			data.name = questTypeDataText(data.name);
-		}
-		foreach(var data in weaponData){
-			data.describe = questTypeDataText(data.describe);
+			foreach(var data in weaponData){
+				data.name = questTypeDataText(data.name);
+			}
+			foreach(var data in weaponData){
+				data.describe = questTypeDataText(data.describe);
+			}
 		}
 		
 		if(textDic == null){
@@ -168,11 +172,11 @@ public class CSVData : MonoBehaviour {
 			textDic.Add("Battle Point reaches {0}", "战斗点达到{0}");
 			
 			textDic.Add("Finish {0} mathces", "完成{0}次");
-			textDic.Add("Achieve {0} goals", "实现{0}目标");
-			textDic.Add("Crash {0} opponents", "打败{0}对手");
+			textDic["Achieve {0} goals"] = "实现{0}目标";
+			textDic["Crash {0} opponents"] = "打败{0}对手";
 			textDic.Add("Achieve {0} MVP", "获得{0}MVP");
 			textDic.Add("Died {0} times", "{0}次死亡");
-			textDic.Add("Use boost {0} times", "升压{0}次");
+			textDic["Use boost {0} times"] = "升压{0}次";
 		}
 		
 		if(textDic.ContainsKey(englishText)){
@@ -226,7 +230,7 @@ public class CSVData : MonoBehaviour {
 			return levelMissionDataDic[englishText];
 		}
 		
-		return "";
+		return englishText;
 	}
 	#endregion
 }

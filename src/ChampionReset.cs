@@ -24,6 +24,7 @@ public class ChampionReset : MonoBehaviour
         {
             AndroidJavaClass jc = new AndroidJavaClass("org.roid.sharp.ILBridge");
             jc.CallStatic("mediaLoadInter");
+            jc.Dispose();
         }
     }
 

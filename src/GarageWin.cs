@@ -598,7 +598,6 @@ public class GarageWin : WindowBase
             {
                 Singleton<GameDataManager>.Instance.playerData.carID = carIdx;
                 Singleton<GameDataManager>.Instance.playerData.BoughtCar(carIdx);
-                Singleton<AudioManager>.Instance.PlayUnlock();
                 Singleton<UIScene>.Instance.PlayBuyCarEffect();
             }
         }
@@ -810,7 +809,7 @@ public class GarageWin : WindowBase
         int num5 = CSVData.instance.carItemData[carID].hp;
         num5 += CSVData.instance.rocketData[ventID].hp;
         num5 += CSVData.instance.tyreData[num3].hp;
-        if (num4 >= 1)
+        if (num4 >= 0)
         {
             num5 += CSVData.instance.decorData[num4].hp;
         }
@@ -818,7 +817,7 @@ public class GarageWin : WindowBase
         int speed = CSVData.instance.carItemData[carID].speed;
         speed += CSVData.instance.rocketData[ventID].speed;
         speed += CSVData.instance.tyreData[num3].speed;
-        if (num4 >= 1)
+        if (num4 >= 0)
         {
             speed += CSVData.instance.decorData[num4].speed;
         }
@@ -826,7 +825,7 @@ public class GarageWin : WindowBase
         int max_fuel = CSVData.instance.carItemData[carID].max_fuel;
         max_fuel += CSVData.instance.rocketData[ventID].max_fuel;
         max_fuel += CSVData.instance.tyreData[num3].max_fuel;
-        if (num4 >= 1)
+        if (num4 >= 0)
         {
             max_fuel += CSVData.instance.decorData[num4].max_fuel;
         }

@@ -22,7 +22,7 @@ public class Joystic : MonoBehaviour
         m_transform = transform;
         m_gameObject = gameObject;
         m_parent = m_transform.parent;
-        _center = new Vector2(m_transform.position.x, m_transform.position.y);
+        _center = new Vector2(m_transform.localPosition.x, m_transform.localPosition.y);
         _OneOverHalfRadius = 1f / halfRadius;
     }
     void OnPress(bool isPressed)
@@ -35,8 +35,8 @@ public class Joystic : MonoBehaviour
     void SetPos()
     {
         touch = UICamera.currentTouch;
-        touchPos = m_parent.InverseTransformPoint(touch.pos);
-        print(touchPos);
+        touchPos = m_parent.InverseTransformPoint(UICamera.currentCamera.ScreenToWorldPoint(touch.pos));
+        currentNPosition = (touchPos - _center) * _OneOverHalfRadius;
     }
     void OnDrag(Vector2 delta)
     {

@@ -273,8 +273,8 @@ public class PitchInfo : MonoBehaviour
             respawnPos = redRespawnPos;
         }
         int idx = 0;
-        // Scans slots from 0 and wraps around until one has no car near it.
-        while (Singleton<CarManager>.Instance.IsCarNearPos(respawnPos[idx].position))
+        // Scans slots from 0 until one has no car near it; back to slot 0 when every slot has one.
+        for (int i = 0; i < respawnPos.Length && Singleton<CarManager>.Instance.IsCarNearPos(respawnPos[idx].position); i++)
         {
             idx = (idx + 1) % (respawnPos.Length);
         }

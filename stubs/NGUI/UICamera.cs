@@ -11,6 +11,7 @@ public class UICamera : MonoBehaviour
     }
 
     public static MouseOrTouch currentTouch = new MouseOrTouch();
+    public static Camera currentCamera;
     static readonly List<UICamera> cameras = new List<UICamera>();
 
     void OnEnable()
@@ -43,10 +44,12 @@ public class UICamera : MonoBehaviour
     {
         cameras.RemoveAll(c => c == null);
         Collider col = go != null ? go.GetComponent<Collider>() : null;
-        if (go == null || !go.activeInHierarchy || col != null && !col.enabled || !cameras.Exists(c => c.enabled && c.gameObject.activeInHierarchy))
+        UICamera cam = cameras.Find(c => c.enabled && c.gameObject.activeInHierarchy);
+        if (go == null || !go.activeInHierarchy || col != null && !col.enabled || cam == null)
         {
             return false;
         }
+        currentCamera = cam.GetComponent<Camera>();
         if (currentTouch.current != go || message != "OnDragStart")
         {
             Vector3 p = go.transform.position;

@@ -9,6 +9,8 @@ public struct Vector2
     public Vector2(float x, float y) { this.x = x; this.y = y; }
     public static implicit operator Vector3(Vector2 v) => new(v.x, v.y, 0);
     public static implicit operator Vector2(Vector3 v) => new(v.x, v.y);
+    public static Vector2 operator -(Vector2 a, Vector2 b) => new(a.x - b.x, a.y - b.y);
+    public static Vector2 operator *(Vector2 a, float d) => new(a.x * d, a.y * d);
     public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 }
 

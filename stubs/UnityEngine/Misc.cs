@@ -73,6 +73,8 @@ public class AudioSource : Behaviour
 
 public class Camera : Behaviour
 {
+    // No renderer: the screen is the world's x,y plane at z 0, as UICamera's touch positions are.
+    public Vector3 ScreenToWorldPoint(Vector3 position) => new Vector3(position.x, position.y, 0);
     public static Camera main
     {
         get
@@ -107,4 +109,5 @@ public class AndroidJavaClass
     public AndroidJavaClass(string className) { this.className = className; }
     public void CallStatic(string methodName, params object[] args) =>
         Console.WriteLine("Android: " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+    public void Dispose() { }
 }

@@ -73,7 +73,6 @@ public class MonoBehaviour : Behaviour
     public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCo(this, routine);
     public void StopAllCoroutines() => EngineHost.StopCos(this);
     public void Invoke(string methodName, float time) => EngineHost.invokes.Add((this, methodName, Time.time + time));
-    public static void print(object message) => Debug.Log(message);
 }
 
 public class YieldInstruction { }

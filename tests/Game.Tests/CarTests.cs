@@ -83,6 +83,8 @@ public class CarTests
         Assert.Equal("huoyan05", fire.mainTexture.name);
         Game.Do("call CarManager/Blue0/BoostFire LoadFireTexture.LoadTexture 9");
         Assert.Equal("huoyan010", fire.mainTexture.name);
+        Game.Do("drag \"UI Root/GameWin(Clone)/Joystick\" 30");
+        Assert.Equal(0.5f, Game.Get<Joystic>("UI Root/GameWin(Clone)/Joystick").currentNPosition.x, 3);
         Game.Start(p => p.weaponID = 1);
         Assert.Equal("wuqi04", Game.Get<Renderer>("UIScene/MoodBox/Weapon").sharedMaterial.mainTexture.name);
         Game.Do("call UIScene/MoodBox/Weapon LoadWeaponTexture.LoadTexture 9");

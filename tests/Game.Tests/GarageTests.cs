@@ -124,16 +124,17 @@ public class GarageTests
     [Fact]
     public void OwnButtonEquipsAnOwnedPartAndMaxBPOnlyRises()
     {
-        Game.Start(p => { p.maxBP = 200; p.hasBoughtVent[6] = true; });
+        Game.Start(p => { p.maxBP = 200; p.hasBoughtVent[6] = true; p.orID = 1; });
         Assert.Equal(200, Game.Player.maxBP);
         OpenGarage();
+        Assert.Equal(1670f / 4500f, Game.Get<UISprite>(G + "Info/HP/Bar").fillAmount, 4);
         Click("Tabs/Vent", "Left");
         Assert.True(On(G + "Own"));
         Click("Own");
         Assert.Equal(6, Game.Player.ventID);
         Assert.True(On(G + "Equip") && !On(G + "Own"));
         Game.Do("key escape");
-        Assert.Equal(Singleton<GameDataManager>.Instance.GetBPValue(0, 1, 6, 0), Game.Player.maxBP);
+        Assert.Equal(Singleton<GameDataManager>.Instance.GetBPValue(0, 1, 6, 1), Game.Player.maxBP);
     }
 
     [Fact]

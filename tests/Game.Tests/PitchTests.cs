@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -52,6 +53,13 @@ public class PitchTests
         Near(pitch.blueRespawnPos[0].position, blue1.position);
         Game.Do("call CarManager/Blue2 CarBase.Crash", "wait 3");
         Near(pitch.blueRespawnPos[1].position, blue2.position);
+        string[] others = { "Blue1", "Blue2", "Red0", "Red1", "Red2" };
+        for (int i = 0; i < others.Length; i++)
+        {
+            Game.Find("CarManager/" + others[i]).transform.position = pitch.blueRespawnPos[i].position;
+        }
+        Assert.True(Task.Run(() => Game.Do("call CarManager/Blue0 CarBase.Crash", "wait 3")).Wait(10000), "no free slot hangs the revival");
+        Near(pitch.blueRespawnPos[0].position, Game.Find("CarManager/Blue0").transform.position);
     }
 
     [Fact]
