@@ -32,7 +32,7 @@ public class GarageWin : WindowBase
         this.ShowTab();
         this.ShowSelectTabItem();
         this.SelectItem(Singleton<GameDataManager>.Instance.playerData.carID);
-        if (!TutorialManager.isInTut && (Singleton<GameDataManager>.Instance.CouldShowSale() && !Singleton<GameDataManager>.Instance.HaveShowSaleGarage()))
+        if (!TutorialManager.isInTut && Singleton<GameDataManager>.Instance.CouldShowSale() && !Singleton<GameDataManager>.Instance.HaveShowSaleGarage())
         {
             Singleton<UIManager>.Instance.ShowPopWin(WindowName.SaleWin, true);
         }
@@ -181,7 +181,7 @@ public class GarageWin : WindowBase
             {
                 Debug.LogError("Change left");
                 itemIdx--;
-                if ((currentTab <= 3) && (currentTab >= 1))
+                if (currentTab <= 3 && currentTab >= 1)
                 {
                     itemIdx--;
                 }
@@ -194,7 +194,7 @@ public class GarageWin : WindowBase
             {
                 Debug.LogError("Change right");
                 itemIdx++;
-                if ((currentTab <= 3) && (currentTab >= 1))
+                if (currentTab <= 3 && currentTab >= 1)
                 {
                     itemIdx--;
                 }
@@ -243,7 +243,7 @@ public class GarageWin : WindowBase
         {
             this.SelectItem(itemIdx);
         }
-        if (!TutorialManager.isInTut && (Singleton<GameDataManager>.Instance.CouldShowSale() && !Singleton<GameDataManager>.Instance.HaveShowSaleGarage()))
+        if (!TutorialManager.isInTut && Singleton<GameDataManager>.Instance.CouldShowSale() && !Singleton<GameDataManager>.Instance.HaveShowSaleGarage())
         {
             Singleton<UIManager>.Instance.ShowPopWin(WindowName.SaleWin, true);
         }
@@ -275,7 +275,7 @@ public class GarageWin : WindowBase
             Vector3 vector = cachedTransform.InverseTransformPoint(item.transform.position);
             Vector3[] worldCorners = component.panel.worldCorners;
             Vector3 vector2 = (worldCorners[0] + worldCorners[3]) * 0.5f;
-            Vector3 vector3 = cachedTransform.InverseTransformPoint(vector2) + new Vector3(0f, (float) ((item.GetComponent<UIWidget>().height / 2) + 2), 0f);
+            Vector3 vector3 = cachedTransform.InverseTransformPoint(vector2) + new Vector3(0f, item.GetComponent<UIWidget>().height / 2 + 2, 0f);
             Vector3 vector4 = vector - vector3;
             if (!component.canMoveHorizontally)
             {
@@ -300,12 +300,12 @@ public class GarageWin : WindowBase
     {
         this.gameView = (GarageView) this.view;
         this.gameView.Window = this;
-        UIEventListener.Get(this.gameView.matchBt).onClick += new UIEventListener.VoidDelegate(this.Match);
-        UIEventListener.Get(this.gameView.buyBt).onClick += new UIEventListener.VoidDelegate(this.BuyBtClick);
-        UIEventListener.Get(this.gameView.ownBt).onClick += new UIEventListener.VoidDelegate(this.OwnBtClick);
+        UIEventListener.Get(this.gameView.matchBt).onClick += this.Match;
+        UIEventListener.Get(this.gameView.buyBt).onClick += this.BuyBtClick;
+        UIEventListener.Get(this.gameView.ownBt).onClick += this.OwnBtClick;
         for (int i = 0; i < this.gameView.smallBt.Length; i++)
         {
-            UIEventListener.Get(this.gameView.smallBt[i]).onClick += new UIEventListener.VoidDelegate(this.ItemButtonClick);
+            UIEventListener.Get(this.gameView.smallBt[i]).onClick += this.ItemButtonClick;
         }
         this.CalcCurrentV();
     }
@@ -345,65 +345,65 @@ public class GarageWin : WindowBase
             {
                 int carID = Singleton<GameDataManager>.Instance.playerData.carID;
                 int num3 = Singleton<UIScene>.Instance.currentCarID;
-                float num4 = ((float) CSVData.instance.carItemData[num3].hp) - CSVData.instance.carItemData[carID].hp;
-                this.gameView.SetSlider(0, this.currentHP / 4500f, num4 / 4500f);
-                float num5 = ((float) CSVData.instance.carItemData[num3].speed) - CSVData.instance.carItemData[carID].speed;
-                this.gameView.SetSlider(1, this.currentV / 150f, num5 / 150f);
-                float num6 = ((float) CSVData.instance.carItemData[num3].max_fuel) - CSVData.instance.carItemData[carID].max_fuel;
-                this.gameView.SetSlider(2, this.currentN2O / 400f, num6 / 400f);
+                float num4 = CSVData.instance.carItemData[num3].hp - CSVData.instance.carItemData[carID].hp;
+                this.gameView.SetSlider(0, this.currentHP / MAX_HP, num4 / MAX_HP);
+                float num5 = CSVData.instance.carItemData[num3].speed - CSVData.instance.carItemData[carID].speed;
+                this.gameView.SetSlider(1, this.currentV / MAX_V, num5 / MAX_V);
+                float num6 = CSVData.instance.carItemData[num3].max_fuel - CSVData.instance.carItemData[carID].max_fuel;
+                this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, num6 / MAX_N2O);
                 break;
             }
             case 1:
             {
                 int ventID = Singleton<GameDataManager>.Instance.playerData.ventID - 1;
                 int num4 = Singleton<UIScene>.Instance.currentVentID - 1;
-                float num7 = ((float) CSVData.instance.rocketData[num4].hp) - CSVData.instance.rocketData[ventID].hp;
-                this.gameView.SetSlider(0, this.currentHP / 4500f, num7 / 4500f);
-                float num8 = ((float) CSVData.instance.rocketData[num4].speed) - CSVData.instance.rocketData[ventID].speed;
-                this.gameView.SetSlider(1, this.currentV / 150f, num8 / 150f);
-                float num9 = ((float) CSVData.instance.rocketData[num4].max_fuel) - CSVData.instance.rocketData[ventID].max_fuel;
-                this.gameView.SetSlider(2, this.currentN2O / 400f, num9 / 400f);
+                float num7 = CSVData.instance.rocketData[num4].hp - CSVData.instance.rocketData[ventID].hp;
+                this.gameView.SetSlider(0, this.currentHP / MAX_HP, num7 / MAX_HP);
+                float num8 = CSVData.instance.rocketData[num4].speed - CSVData.instance.rocketData[ventID].speed;
+                this.gameView.SetSlider(1, this.currentV / MAX_V, num8 / MAX_V);
+                float num9 = CSVData.instance.rocketData[num4].max_fuel - CSVData.instance.rocketData[ventID].max_fuel;
+                this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, num9 / MAX_N2O);
                 break;
             }
             case 2:
             {
                 int num10 = Singleton<GameDataManager>.Instance.playerData.wheelID - 1;
                 int num4 = Singleton<UIScene>.Instance.currentWheelID - 1;
-                float num11 = ((float) CSVData.instance.tyreData[num4].hp) - CSVData.instance.tyreData[num10].hp;
-                this.gameView.SetSlider(0, this.currentHP / 4500f, num11 / 4500f);
-                float num12 = ((float) CSVData.instance.tyreData[num4].speed) - CSVData.instance.tyreData[num10].speed;
-                this.gameView.SetSlider(1, this.currentV / 150f, num12 / 150f);
-                float num13 = ((float) CSVData.instance.tyreData[num4].max_fuel) - CSVData.instance.tyreData[num10].max_fuel;
-                this.gameView.SetSlider(2, this.currentN2O / 400f, num13 / 400f);
+                float num11 = CSVData.instance.tyreData[num4].hp - CSVData.instance.tyreData[num10].hp;
+                this.gameView.SetSlider(0, this.currentHP / MAX_HP, num11 / MAX_HP);
+                float num12 = CSVData.instance.tyreData[num4].speed - CSVData.instance.tyreData[num10].speed;
+                this.gameView.SetSlider(1, this.currentV / MAX_V, num12 / MAX_V);
+                float num13 = CSVData.instance.tyreData[num4].max_fuel - CSVData.instance.tyreData[num10].max_fuel;
+                this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, num13 / MAX_N2O);
                 break;
             }
             case 3:
             {
                 int num14 = Singleton<GameDataManager>.Instance.playerData.orID - 1;
                 int num4 = Singleton<UIScene>.Instance.currentOrID - 1;
-                if ((num14 < 0) && (num4 < 0))
+                if (num14 < 0 && num4 < 0)
                 {
-                    this.gameView.SetSlider(0, this.currentHP / 4500f, 0f);
-                    this.gameView.SetSlider(1, this.currentV / 150f, 0f);
-                    this.gameView.SetSlider(2, this.currentN2O / 400f, 0f);
+                    this.gameView.SetSlider(0, this.currentHP / MAX_HP, 0f);
+                    this.gameView.SetSlider(1, this.currentV / MAX_V, 0f);
+                    this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, 0f);
                     break;
                 }
                 if (num14 >= 0)
                 {
-                    float num15 = ((float) CSVData.instance.decorData[num4].hp) - CSVData.instance.decorData[num14].hp;
-                    this.gameView.SetSlider(0, this.currentHP / 4500f, num15 / 4500f);
-                    float num16 = ((float) CSVData.instance.decorData[num4].speed) - CSVData.instance.decorData[num14].speed;
-                    this.gameView.SetSlider(1, this.currentV / 150f, num16 / 150f);
-                    float num17 = ((float) CSVData.instance.decorData[num4].max_fuel) - CSVData.instance.decorData[num14].max_fuel;
-                    this.gameView.SetSlider(2, this.currentN2O / 400f, num17 / 400f);
+                    float num15 = CSVData.instance.decorData[num4].hp - CSVData.instance.decorData[num14].hp;
+                    this.gameView.SetSlider(0, this.currentHP / MAX_HP, num15 / MAX_HP);
+                    float num16 = CSVData.instance.decorData[num4].speed - CSVData.instance.decorData[num14].speed;
+                    this.gameView.SetSlider(1, this.currentV / MAX_V, num16 / MAX_V);
+                    float num17 = CSVData.instance.decorData[num4].max_fuel - CSVData.instance.decorData[num14].max_fuel;
+                    this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, num17 / MAX_N2O);
                     break;
                 }
-                float num18 = (float) CSVData.instance.decorData[num4].hp;
-                this.gameView.SetSlider(0, this.currentHP / 4500f, num18 / 4500f);
-                float num19 = (float) CSVData.instance.decorData[num4].speed;
-                this.gameView.SetSlider(1, this.currentV / 150f, num19 / 150f);
-                float num20 = (float) CSVData.instance.decorData[num4].max_fuel;
-                this.gameView.SetSlider(2, this.currentN2O / 400f, num20 / 400f);
+                float num18 = CSVData.instance.decorData[num4].hp;
+                this.gameView.SetSlider(0, this.currentHP / MAX_HP, num18 / MAX_HP);
+                float num19 = CSVData.instance.decorData[num4].speed;
+                this.gameView.SetSlider(1, this.currentV / MAX_V, num19 / MAX_V);
+                float num20 = CSVData.instance.decorData[num4].max_fuel;
+                this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, num20 / MAX_N2O);
                 break;
             }
         }
@@ -502,11 +502,11 @@ public class GarageWin : WindowBase
                 this.gameView.smallBt[i].SetActiveRecursively(true);
                 if (i < currentTab)
                 {
-                    this.gameView.smallBt[i].transform.SetLocalPositionY(-i * 0x3e);
+                    this.gameView.smallBt[i].transform.SetLocalPositionY(-i * 62);
                 }
                 else
                 {
-                    this.gameView.smallBt[i].transform.SetLocalPositionY((-i * 0x3e) - 0x12);
+                    this.gameView.smallBt[i].transform.SetLocalPositionY(-i * 62 - 18);
                 }
             }
             else
@@ -516,11 +516,11 @@ public class GarageWin : WindowBase
                 this.gameView.smallBt[i].SetActiveRecursively(false);
             }
         }
-        if (((currentTab == 0) || (currentTab == 2)) || (currentTab == 3))
+        if (currentTab == 0 || currentTab == 2 || currentTab == 3)
         {
             Singleton<UIScene>.Instance.carRotation.MoveForwardRotation();
         }
-        else if ((currentTab == 1) || (currentTab == 4))
+        else if (currentTab == 1 || currentTab == 4)
         {
             Singleton<UIScene>.Instance.carRotation.MoveBackRotation();
         }
@@ -813,7 +813,7 @@ public class GarageWin : WindowBase
         {
             num5 += CSVData.instance.decorData[num4].hp;
         }
-        this.currentHP = Mathf.Min((float) num5, 4500f);
+        this.currentHP = Mathf.Min(num5, MAX_HP);
         int speed = CSVData.instance.carItemData[carID].speed;
         speed += CSVData.instance.rocketData[ventID].speed;
         speed += CSVData.instance.tyreData[num3].speed;
@@ -821,7 +821,7 @@ public class GarageWin : WindowBase
         {
             speed += CSVData.instance.decorData[num4].speed;
         }
-        this.currentV = Mathf.Min((float) speed, 150f);
+        this.currentV = Mathf.Min(speed, MAX_V);
         int max_fuel = CSVData.instance.carItemData[carID].max_fuel;
         max_fuel += CSVData.instance.rocketData[ventID].max_fuel;
         max_fuel += CSVData.instance.tyreData[num3].max_fuel;
@@ -829,7 +829,7 @@ public class GarageWin : WindowBase
         {
             max_fuel += CSVData.instance.decorData[num4].max_fuel;
         }
-        this.currentN2O = Mathf.Min((float) max_fuel, 400f);
+        this.currentN2O = Mathf.Min(max_fuel, MAX_N2O);
     }
 }
 
@@ -843,12 +843,12 @@ public class HalfTimeView : WindowView
 
     public void ShowLogo(int myTeam, int enemyTeam)
     {
-        if ((myTeam <= 0) || (myTeam > 3))
+        if (myTeam <= 0 || myTeam > 3)
         {
             Debug.LogError(myTeam.ToString());
             myTeam = Mathf.Clamp(myTeam, 1, 3);
         }
-        if ((enemyTeam <= 0) || (enemyTeam > 10))
+        if (enemyTeam <= 0 || enemyTeam > 10)
         {
             Debug.LogError(enemyTeam.ToString());
             enemyTeam = Mathf.Clamp(enemyTeam, 1, 10);
@@ -878,7 +878,7 @@ public class HalfTimeWin : WindowBase
     {
         base.Register();
         this.gameView = (HalfTimeView) this.view;
-        UIEventListener.Get(this.gameView.bg).onClick += new UIEventListener.VoidDelegate(this.Next);
+        UIEventListener.Get(this.gameView.bg).onClick += this.Next;
     }
 
     public override void Show()
@@ -886,7 +886,7 @@ public class HalfTimeWin : WindowBase
         base.Show();
         this.SetContent();
         this.isWindowReady = false;
-        base.StartCoroutine(this.ShowAd());
+        StartCoroutine(this.ShowAd());
     }
 
     private IEnumerator ShowAd()
