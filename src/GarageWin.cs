@@ -216,10 +216,10 @@ public class GarageWin : WindowBase
 
     private void OnShowText(Transform parent)
     {
-        UILabel[] componentsInChildren = parent.GetComponentsInChildren<UILabel>();
-        for (int i = 0; i < componentsInChildren.Length; i++)
+        UILabel[] uiLabels = parent.GetComponentsInChildren<UILabel>();
+        for (int i = 0; i < uiLabels.Length; i++)
         {
-            Debug.Log("!!字体父对象的名字是：" + componentsInChildren[i].transform.parent.name + "字体的名字是：" + componentsInChildren[i].transform.name + "字体是" + componentsInChildren[i].text);
+            Debug.Log("!!字体父对象的名字是：" + uiLabels[i].transform.parent.name + "字体的名字是：" + uiLabels[i].transform.name + "字体是" + uiLabels[i].text);
         }
     }
 
@@ -270,23 +270,23 @@ public class GarageWin : WindowBase
         }
         if (itemIdx > 5)
         {
-            UIScrollView component = this.gameView.itemsCollects[currentTab].GetComponent<UIScrollView>();
-            Transform cachedTransform = component.panel.cachedTransform;
-            Vector3 vector = cachedTransform.InverseTransformPoint(item.transform.position);
-            Vector3[] worldCorners = component.panel.worldCorners;
-            Vector3 vector2 = (worldCorners[0] + worldCorners[3]) * 0.5f;
-            Vector3 vector3 = cachedTransform.InverseTransformPoint(vector2) + new Vector3(0f, item.GetComponent<UIWidget>().height / 2 + 2, 0f);
-            Vector3 vector4 = vector - vector3;
-            if (!component.canMoveHorizontally)
+            UIScrollView scrollView = this.gameView.itemsCollects[currentTab].GetComponent<UIScrollView>();
+            Transform cachedTransform = scrollView.panel.cachedTransform;
+            Vector3 itemPos = cachedTransform.InverseTransformPoint(item.transform.position);
+            Vector3[] worldCorners = scrollView.panel.worldCorners;
+            Vector3 panelBottom = (worldCorners[0] + worldCorners[3]) * 0.5f;
+            Vector3 targetPos = cachedTransform.InverseTransformPoint(panelBottom) + new Vector3(0f, item.GetComponent<UIWidget>().height / 2 + 2, 0f);
+            Vector3 offset = itemPos - targetPos;
+            if (!scrollView.canMoveHorizontally)
             {
-                vector4.x = 0f;
+                offset.x = 0f;
             }
-            if (!component.canMoveVertically)
+            if (!scrollView.canMoveVertically)
             {
-                vector4.y = 0f;
+                offset.y = 0f;
             }
-            vector4.z = 0f;
-            SpringPanel.Begin(component.panel.cachedGameObject, component.panel.cachedTransform.localPosition - vector4, 16f);
+            offset.z = 0f;
+            SpringPanel.Begin(scrollView.panel.cachedGameObject, scrollView.panel.cachedTransform.localPosition - offset, 16f);
         }
     }
 
@@ -344,66 +344,63 @@ public class GarageWin : WindowBase
             case 0:
             {
                 int carID = Singleton<GameDataManager>.Instance.playerData.carID;
-                int num3 = Singleton<UIScene>.Instance.currentCarID;
-                float num4 = CSVData.instance.carItemData[num3].hp - CSVData.instance.carItemData[carID].hp;
-                this.gameView.SetSlider(0, this.currentHP / MAX_HP, num4 / MAX_HP);
-                float num5 = CSVData.instance.carItemData[num3].speed - CSVData.instance.carItemData[carID].speed;
-                this.gameView.SetSlider(1, this.currentV / MAX_V, num5 / MAX_V);
-                float num6 = CSVData.instance.carItemData[num3].max_fuel - CSVData.instance.carItemData[carID].max_fuel;
-                this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, num6 / MAX_N2O);
+                int selectCarIdx = Singleton<UIScene>.Instance.currentCarID;
+                float hpDelta = CSVData.instance.carItemData[selectCarIdx].hp - CSVData.instance.carItemData[carID].hp;
+                this.gameView.SetSlider(0, this.currentHP / MAX_HP, hpDelta / MAX_HP);
+                float speedDelta = CSVData.instance.carItemData[selectCarIdx].speed - CSVData.instance.carItemData[carID].speed;
+                this.gameView.SetSlider(1, this.currentV / MAX_V, speedDelta / MAX_V);
+                float fuelDelta = CSVData.instance.carItemData[selectCarIdx].max_fuel - CSVData.instance.carItemData[carID].max_fuel;
+                this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, fuelDelta / MAX_N2O);
                 break;
             }
             case 1:
             {
                 int ventID = Singleton<GameDataManager>.Instance.playerData.ventID - 1;
-                int num4 = Singleton<UIScene>.Instance.currentVentID - 1;
-                float num7 = CSVData.instance.rocketData[num4].hp - CSVData.instance.rocketData[ventID].hp;
-                this.gameView.SetSlider(0, this.currentHP / MAX_HP, num7 / MAX_HP);
-                float num8 = CSVData.instance.rocketData[num4].speed - CSVData.instance.rocketData[ventID].speed;
-                this.gameView.SetSlider(1, this.currentV / MAX_V, num8 / MAX_V);
-                float num9 = CSVData.instance.rocketData[num4].max_fuel - CSVData.instance.rocketData[ventID].max_fuel;
-                this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, num9 / MAX_N2O);
+                int selectVenIdx = Singleton<UIScene>.Instance.currentVentID - 1;
+                float hpDelta = CSVData.instance.rocketData[selectVenIdx].hp - CSVData.instance.rocketData[ventID].hp;
+                this.gameView.SetSlider(0, this.currentHP / MAX_HP, hpDelta / MAX_HP);
+                float speedDelta = CSVData.instance.rocketData[selectVenIdx].speed - CSVData.instance.rocketData[ventID].speed;
+                this.gameView.SetSlider(1, this.currentV / MAX_V, speedDelta / MAX_V);
+                float fuelDelta = CSVData.instance.rocketData[selectVenIdx].max_fuel - CSVData.instance.rocketData[ventID].max_fuel;
+                this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, fuelDelta / MAX_N2O);
                 break;
             }
             case 2:
             {
-                int num10 = Singleton<GameDataManager>.Instance.playerData.wheelID - 1;
-                int num4 = Singleton<UIScene>.Instance.currentWheelID - 1;
-                float num11 = CSVData.instance.tyreData[num4].hp - CSVData.instance.tyreData[num10].hp;
-                this.gameView.SetSlider(0, this.currentHP / MAX_HP, num11 / MAX_HP);
-                float num12 = CSVData.instance.tyreData[num4].speed - CSVData.instance.tyreData[num10].speed;
-                this.gameView.SetSlider(1, this.currentV / MAX_V, num12 / MAX_V);
-                float num13 = CSVData.instance.tyreData[num4].max_fuel - CSVData.instance.tyreData[num10].max_fuel;
-                this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, num13 / MAX_N2O);
+                int wheelID = Singleton<GameDataManager>.Instance.playerData.wheelID - 1;
+                int selectWheelIdx = Singleton<UIScene>.Instance.currentWheelID - 1;
+                float hpDelta = CSVData.instance.tyreData[selectWheelIdx].hp - CSVData.instance.tyreData[wheelID].hp;
+                this.gameView.SetSlider(0, this.currentHP / MAX_HP, hpDelta / MAX_HP);
+                float speedDelta = CSVData.instance.tyreData[selectWheelIdx].speed - CSVData.instance.tyreData[wheelID].speed;
+                this.gameView.SetSlider(1, this.currentV / MAX_V, speedDelta / MAX_V);
+                float fuelDelta = CSVData.instance.tyreData[selectWheelIdx].max_fuel - CSVData.instance.tyreData[wheelID].max_fuel;
+                this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, fuelDelta / MAX_N2O);
                 break;
             }
             case 3:
             {
-                int num14 = Singleton<GameDataManager>.Instance.playerData.orID - 1;
-                int num4 = Singleton<UIScene>.Instance.currentOrID - 1;
-                if (num14 < 0 && num4 < 0)
+                int orID = Singleton<GameDataManager>.Instance.playerData.orID - 1;
+                int selectOrIdx = Singleton<UIScene>.Instance.currentOrID - 1;
+                if (orID < 0 && selectOrIdx < 0)
                 {
                     this.gameView.SetSlider(0, this.currentHP / MAX_HP, 0f);
                     this.gameView.SetSlider(1, this.currentV / MAX_V, 0f);
                     this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, 0f);
                     break;
                 }
-                if (num14 >= 0)
+                if (orID >= 0)
                 {
-                    float num15 = CSVData.instance.decorData[num4].hp - CSVData.instance.decorData[num14].hp;
-                    this.gameView.SetSlider(0, this.currentHP / MAX_HP, num15 / MAX_HP);
-                    float num16 = CSVData.instance.decorData[num4].speed - CSVData.instance.decorData[num14].speed;
-                    this.gameView.SetSlider(1, this.currentV / MAX_V, num16 / MAX_V);
-                    float num17 = CSVData.instance.decorData[num4].max_fuel - CSVData.instance.decorData[num14].max_fuel;
-                    this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, num17 / MAX_N2O);
+                    float hpDelta = CSVData.instance.decorData[selectOrIdx].hp - CSVData.instance.decorData[orID].hp;
+                    this.gameView.SetSlider(0, this.currentHP / MAX_HP, hpDelta / MAX_HP);
+                    float speedDelta = CSVData.instance.decorData[selectOrIdx].speed - CSVData.instance.decorData[orID].speed;
+                    this.gameView.SetSlider(1, this.currentV / MAX_V, speedDelta / MAX_V);
+                    float fuelDelta = CSVData.instance.decorData[selectOrIdx].max_fuel - CSVData.instance.decorData[orID].max_fuel;
+                    this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, fuelDelta / MAX_N2O);
                     break;
                 }
-                float num18 = CSVData.instance.decorData[num4].hp;
-                this.gameView.SetSlider(0, this.currentHP / MAX_HP, num18 / MAX_HP);
-                float num19 = CSVData.instance.decorData[num4].speed;
-                this.gameView.SetSlider(1, this.currentV / MAX_V, num19 / MAX_V);
-                float num20 = CSVData.instance.decorData[num4].max_fuel;
-                this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, num20 / MAX_N2O);
+                this.gameView.SetSlider(0, this.currentHP / MAX_HP, CSVData.instance.decorData[selectOrIdx].hp / MAX_HP);
+                this.gameView.SetSlider(1, this.currentV / MAX_V, CSVData.instance.decorData[selectOrIdx].speed / MAX_V);
+                this.gameView.SetSlider(2, this.currentN2O / MAX_N2O, CSVData.instance.decorData[selectOrIdx].max_fuel / MAX_N2O);
                 break;
             }
         }
@@ -570,31 +567,31 @@ public class GarageWin : WindowBase
 
     private void BuyBtClick(GameObject go)
     {
-        bool flag = false;
-        bool flag2 = true;
+        bool isBought = false;
+        bool isCoin = true;
         if (currentTab == 0)
         {
             int carIdx = Singleton<UIScene>.Instance.currentCarID;
             CarItemData data = CSVData.instance.carItemData[carIdx];
             if (data.unit == 0)
             {
-                flag2 = true;
+                isCoin = true;
                 if (Singleton<GameDataManager>.Instance.CoinNum >= data.cost)
                 {
                     Singleton<GameDataManager>.Instance.CoinNum -= data.cost;
-                    flag = true;
+                    isBought = true;
                 }
             }
             else
             {
-                flag2 = false;
+                isCoin = false;
                 if (Singleton<GameDataManager>.Instance.GemNum >= data.cost)
                 {
                     Singleton<GameDataManager>.Instance.GemNum -= data.cost;
-                    flag = true;
+                    isBought = true;
                 }
             }
-            if (flag)
+            if (isBought)
             {
                 Singleton<GameDataManager>.Instance.playerData.carID = carIdx;
                 Singleton<GameDataManager>.Instance.playerData.BoughtCar(carIdx);
@@ -604,26 +601,26 @@ public class GarageWin : WindowBase
         else if (currentTab == 1)
         {
             int venIdx = Singleton<UIScene>.Instance.currentVentID;
-            RocketData data2 = CSVData.instance.rocketData[venIdx - 1];
-            if (data2.unit == 0)
+            RocketData data = CSVData.instance.rocketData[venIdx - 1];
+            if (data.unit == 0)
             {
-                flag2 = true;
-                if (Singleton<GameDataManager>.Instance.CoinNum >= data2.cost)
+                isCoin = true;
+                if (Singleton<GameDataManager>.Instance.CoinNum >= data.cost)
                 {
-                    Singleton<GameDataManager>.Instance.CoinNum -= data2.cost;
-                    flag = true;
+                    Singleton<GameDataManager>.Instance.CoinNum -= data.cost;
+                    isBought = true;
                 }
             }
             else
             {
-                flag2 = false;
-                if (Singleton<GameDataManager>.Instance.GemNum >= data2.cost)
+                isCoin = false;
+                if (Singleton<GameDataManager>.Instance.GemNum >= data.cost)
                 {
-                    Singleton<GameDataManager>.Instance.GemNum -= data2.cost;
-                    flag = true;
+                    Singleton<GameDataManager>.Instance.GemNum -= data.cost;
+                    isBought = true;
                 }
             }
-            if (flag)
+            if (isBought)
             {
                 Singleton<GameDataManager>.Instance.playerData.ventID = venIdx;
                 Singleton<GameDataManager>.Instance.playerData.BoughtRocket(venIdx);
@@ -632,26 +629,26 @@ public class GarageWin : WindowBase
         else if (currentTab == 2)
         {
             int wheelIdx = Singleton<UIScene>.Instance.currentWheelID;
-            TyreData data3 = CSVData.instance.tyreData[wheelIdx - 1];
-            if (data3.unit == 0)
+            TyreData data = CSVData.instance.tyreData[wheelIdx - 1];
+            if (data.unit == 0)
             {
-                flag2 = true;
-                if (Singleton<GameDataManager>.Instance.CoinNum >= data3.cost)
+                isCoin = true;
+                if (Singleton<GameDataManager>.Instance.CoinNum >= data.cost)
                 {
-                    Singleton<GameDataManager>.Instance.CoinNum -= data3.cost;
-                    flag = true;
+                    Singleton<GameDataManager>.Instance.CoinNum -= data.cost;
+                    isBought = true;
                 }
             }
             else
             {
-                flag2 = false;
-                if (Singleton<GameDataManager>.Instance.GemNum >= data3.cost)
+                isCoin = false;
+                if (Singleton<GameDataManager>.Instance.GemNum >= data.cost)
                 {
-                    Singleton<GameDataManager>.Instance.GemNum -= data3.cost;
-                    flag = true;
+                    Singleton<GameDataManager>.Instance.GemNum -= data.cost;
+                    isBought = true;
                 }
             }
-            if (flag)
+            if (isBought)
             {
                 Singleton<GameDataManager>.Instance.playerData.wheelID = wheelIdx;
                 Singleton<GameDataManager>.Instance.playerData.BoughtTyre(wheelIdx);
@@ -660,26 +657,26 @@ public class GarageWin : WindowBase
         else if (currentTab == 3)
         {
             int orIdx = Singleton<UIScene>.Instance.currentOrID;
-            DecorData data4 = CSVData.instance.decorData[orIdx - 1];
-            if (data4.unit == 0)
+            DecorData data = CSVData.instance.decorData[orIdx - 1];
+            if (data.unit == 0)
             {
-                flag2 = true;
-                if (Singleton<GameDataManager>.Instance.CoinNum >= data4.cost)
+                isCoin = true;
+                if (Singleton<GameDataManager>.Instance.CoinNum >= data.cost)
                 {
-                    Singleton<GameDataManager>.Instance.CoinNum -= data4.cost;
-                    flag = true;
+                    Singleton<GameDataManager>.Instance.CoinNum -= data.cost;
+                    isBought = true;
                 }
             }
             else
             {
-                flag2 = false;
-                if (Singleton<GameDataManager>.Instance.GemNum >= data4.cost)
+                isCoin = false;
+                if (Singleton<GameDataManager>.Instance.GemNum >= data.cost)
                 {
-                    Singleton<GameDataManager>.Instance.GemNum -= data4.cost;
-                    flag = true;
+                    Singleton<GameDataManager>.Instance.GemNum -= data.cost;
+                    isBought = true;
                 }
             }
-            if (flag)
+            if (isBought)
             {
                 Singleton<GameDataManager>.Instance.playerData.orID = orIdx;
                 Singleton<GameDataManager>.Instance.playerData.BoughtOr(orIdx);
@@ -688,26 +685,26 @@ public class GarageWin : WindowBase
         else if (currentTab == 4)
         {
             int fireIdx = Singleton<UIScene>.Instance.currentFireID;
-            FireData data5 = CSVData.instance.fireData[fireIdx];
-            if (data5.unit == 0)
+            FireData data = CSVData.instance.fireData[fireIdx];
+            if (data.unit == 0)
             {
-                flag2 = true;
-                if (Singleton<GameDataManager>.Instance.CoinNum >= data5.cost)
+                isCoin = true;
+                if (Singleton<GameDataManager>.Instance.CoinNum >= data.cost)
                 {
-                    Singleton<GameDataManager>.Instance.CoinNum -= data5.cost;
-                    flag = true;
+                    Singleton<GameDataManager>.Instance.CoinNum -= data.cost;
+                    isBought = true;
                 }
             }
             else
             {
-                flag2 = false;
-                if (Singleton<GameDataManager>.Instance.GemNum >= data5.cost)
+                isCoin = false;
+                if (Singleton<GameDataManager>.Instance.GemNum >= data.cost)
                 {
-                    Singleton<GameDataManager>.Instance.GemNum -= data5.cost;
-                    flag = true;
+                    Singleton<GameDataManager>.Instance.GemNum -= data.cost;
+                    isBought = true;
                 }
             }
-            if (flag)
+            if (isBought)
             {
                 Singleton<GameDataManager>.Instance.playerData.fireID = fireIdx;
                 Singleton<GameDataManager>.Instance.playerData.hasBoughtFire[fireIdx] = true;
@@ -716,34 +713,34 @@ public class GarageWin : WindowBase
         else if (currentTab == 5)
         {
             int weaponID = Singleton<UIScene>.Instance.currentWeaponID;
-            WeaponData data6 = CSVData.instance.weaponData[weaponID];
-            if (data6.unit == 0)
+            WeaponData data = CSVData.instance.weaponData[weaponID];
+            if (data.unit == 0)
             {
-                flag2 = true;
-                if (Singleton<GameDataManager>.Instance.CoinNum >= data6.cost)
+                isCoin = true;
+                if (Singleton<GameDataManager>.Instance.CoinNum >= data.cost)
                 {
-                    Singleton<GameDataManager>.Instance.CoinNum -= data6.cost;
-                    flag = true;
+                    Singleton<GameDataManager>.Instance.CoinNum -= data.cost;
+                    isBought = true;
                 }
             }
             else
             {
-                flag2 = false;
-                if (Singleton<GameDataManager>.Instance.GemNum >= data6.cost)
+                isCoin = false;
+                if (Singleton<GameDataManager>.Instance.GemNum >= data.cost)
                 {
-                    Singleton<GameDataManager>.Instance.GemNum -= data6.cost;
-                    flag = true;
+                    Singleton<GameDataManager>.Instance.GemNum -= data.cost;
+                    isBought = true;
                 }
             }
-            if (flag)
+            if (isBought)
             {
                 Singleton<GameDataManager>.Instance.playerData.weaponID = weaponID;
                 Singleton<GameDataManager>.Instance.playerData.BoughtWeapon(weaponID);
             }
         }
-        if (!flag)
+        if (!isBought)
         {
-            if (flag2)
+            if (isCoin)
             {
                 ShopWin.SetCoinTab();
             }
@@ -804,30 +801,30 @@ public class GarageWin : WindowBase
     {
         int carID = Singleton<GameDataManager>.Instance.playerData.carID;
         int ventID = Singleton<GameDataManager>.Instance.playerData.ventID - 1;
-        int num3 = Singleton<GameDataManager>.Instance.playerData.wheelID - 1;
-        int num4 = Singleton<GameDataManager>.Instance.playerData.orID - 1;
-        int num5 = CSVData.instance.carItemData[carID].hp;
-        num5 += CSVData.instance.rocketData[ventID].hp;
-        num5 += CSVData.instance.tyreData[num3].hp;
-        if (num4 >= 0)
+        int wheelID = Singleton<GameDataManager>.Instance.playerData.wheelID - 1;
+        int orID = Singleton<GameDataManager>.Instance.playerData.orID - 1;
+        int hp = CSVData.instance.carItemData[carID].hp;
+        hp += CSVData.instance.rocketData[ventID].hp;
+        hp += CSVData.instance.tyreData[wheelID].hp;
+        if (orID >= 0)
         {
-            num5 += CSVData.instance.decorData[num4].hp;
+            hp += CSVData.instance.decorData[orID].hp;
         }
-        this.currentHP = Mathf.Min(num5, MAX_HP);
+        this.currentHP = Mathf.Min(hp, MAX_HP);
         int speed = CSVData.instance.carItemData[carID].speed;
         speed += CSVData.instance.rocketData[ventID].speed;
-        speed += CSVData.instance.tyreData[num3].speed;
-        if (num4 >= 0)
+        speed += CSVData.instance.tyreData[wheelID].speed;
+        if (orID >= 0)
         {
-            speed += CSVData.instance.decorData[num4].speed;
+            speed += CSVData.instance.decorData[orID].speed;
         }
         this.currentV = Mathf.Min(speed, MAX_V);
         int max_fuel = CSVData.instance.carItemData[carID].max_fuel;
         max_fuel += CSVData.instance.rocketData[ventID].max_fuel;
-        max_fuel += CSVData.instance.tyreData[num3].max_fuel;
-        if (num4 >= 0)
+        max_fuel += CSVData.instance.tyreData[wheelID].max_fuel;
+        if (orID >= 0)
         {
-            max_fuel += CSVData.instance.decorData[num4].max_fuel;
+            max_fuel += CSVData.instance.decorData[orID].max_fuel;
         }
         this.currentN2O = Mathf.Min(max_fuel, MAX_N2O);
     }
