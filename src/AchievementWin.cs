@@ -5,20 +5,12 @@ public class AchievementView : WindowView
     public GameObject closeBt;
     public AchievementItem firstItem;
     internal AchievementItem[] achievementItem;
-
-    public AchievementView()
-    {
-    }
 }
 
 public class AchievementWin : WindowBase
 {
     internal AchievementView gameView;
     internal int currentIdx;
-
-    public AchievementWin()
-    {
-    }
 
     protected override void Register()
     {

@@ -59,11 +59,6 @@ public class AudioManager : Singleton<AudioManager>
 	internal bool isMusicOn = true;
 	internal bool isSoundOn = true;	
 	
-	public AudioManager ()
-	{
-		
-	}
-	
 	void Start() {
 		isMusicOn = Singleton<GameDataManager>.Instance.gameSetting.isMusicOn;
 		isSoundOn = Singleton<GameDataManager>.Instance.gameSetting.isSoundOn;
@@ -163,12 +158,12 @@ public class AudioManager : Singleton<AudioManager>
 		return Resources.Load(name) as AudioClip;
 	}
 	
-	public void HitBall(float volumn=0.6f)
+	public void HitBall(float volume=0.6f)
 	{
 		if(Singleton<Replay>.Instance.isReplay){
 			return;
 		}
-		PlaySfx(ballHit, volumn);
+		PlaySfx(ballHit, volume);
 	}
 	
 	public void PlayCountDown()

@@ -148,15 +148,15 @@ public class QuestTypeData
 	
 	public static QuestTypeData[] LoadData()
 	{
-		sss();
+		LogQuests();
 		
 		return (QuestTypeData[])CSVReader.GetObects(typeof(QuestTypeData), "Assets/csv/quest-class.csv");
 	}
 	
-	public static void sss(){
+	public static void LogQuests(){
 		
 		foreach(var d in (QuestTypeData[])CSVReader.GetObects(typeof(QuestTypeData), "Assets/csv/quest-class.csv")){
-			Debug.Log("!! sss ===="+d.quest);	
+			Debug.Log("!! LogQuests ===="+d.quest);	
 		}
 	}		
 }

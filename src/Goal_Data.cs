@@ -9,5 +9,4 @@ public class Goal_Data
     public TeamColor door_team;
     public Vector3 ballPos;
     public Transform ball;
-    public Goal_Data() { }
 }

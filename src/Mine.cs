@@ -44,7 +44,6 @@ public class Mine : MonoBehaviour
 		const float T = 2 / (g * t) + t;
 		Vector3 speed = dist / T * dir;
 		speed.y = g * t * 0.5f;
-		float st = Time.time;
 		while (mTransform.position.y > 0.1f)
 		{
 			mTransform.Translate(speed * Time.deltaTime);

@@ -15,11 +15,6 @@ public class Ref : MonoBehaviour
     internal float offsetY = 3;
     internal TeamColor color = TeamColor.Blue;
 
-    public Ref()
-    {
-
-    }
-
     public void SetVisible(bool visible)
     {
         gameObject.SetActiveRecursively(visible);
@@ -70,7 +65,7 @@ public class Ref : MonoBehaviour
         float dis = (cam.position - mTransform.position).sqrMagnitude;
         // Squared distance 5 gives scale 5. Closer than 2 units the scale stays 4, beyond about
         // 2.45 units it stays 6.
-        float s = Mathf.Clamp((dis / 4f) * 4f, 4f, 6f);
+        float s = Mathf.Clamp(dis, 4f, 6f);
         mTransform.localScale = new Vector3(s, s, s);
         pos = target.position;
         pos.y += offsetY;

@@ -42,7 +42,7 @@ public class TargetArrow : MonoBehaviour
         float dis = (cam.position - mTransform.position).sqrMagnitude;
         // Squared distance 4 gives scale 4. The scale is 1 within 1 unit and 10 beyond about 3.16
         // units.
-        float s = Mathf.Clamp((dis / 2f) * 2, 1f, 10f);
+        float s = Mathf.Clamp(dis, 1f, 10f);
         mTransform.localScale = new Vector3(s, s, s);
         pos = target.position;
         pos.y += offsetY;

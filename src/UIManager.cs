@@ -158,8 +158,7 @@ public class UIManager : Singleton<UIManager>
     public GameObject LoadUI(string path)
     {
         GameObject prefab = Resources.Load(path) as GameObject;
-        GameObject go = NGUITools.AddChild(gameObject, prefab);
-        return go;
+        return NGUITools.AddChild(gameObject, prefab);
     }
 
     public bool IsInMenu()

@@ -28,8 +28,6 @@ public class UIScene : Singleton<UIScene>
             yield return null;
         }
         
-        Quality q = QualityManager.CurrentQuality;
-
         int ts = Singleton<GameDataManager>.Instance.playerData.tutorialState;
         // Tutorial states 0 and 1 go straight into level 0 and skip all menu setup.
         if (ts <= 1)
@@ -129,7 +127,7 @@ public class UIScene : Singleton<UIScene>
         {
             currentCar.localScale = Vector3.one;
         }
-        Rigidbody rigidbody = currentCar.rigidbody.rigidbody;
+        Rigidbody rigidbody = currentCar.rigidbody;
         // Gravity off and all axes frozen keep the display car still on its stand.
         rigidbody.useGravity = false;
         rigidbody.constraints = RigidbodyConstraints.FreezeAll;
@@ -259,7 +257,7 @@ public class UIScene : Singleton<UIScene>
         // The loader is looked up only when the display is first shown.
         if (!moodBox.active)
         {
-            moodBox.gameObject.SetActiveRecursively(true);
+            moodBox.SetActiveRecursively(true);
             if (!weaponTexture)
             {
                 weaponTexture = moodBox.GetComponentInChildren<LoadWeaponTexture>();
@@ -276,7 +274,7 @@ public class UIScene : Singleton<UIScene>
         }
         if (moodBox.active)
         {
-            moodBox.gameObject.SetActiveRecursively(false);
+            moodBox.SetActiveRecursively(false);
         }
     }
     public void ChangeWeapID(int id)

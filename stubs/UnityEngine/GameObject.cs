@@ -11,7 +11,6 @@ public sealed class GameObject : Object
     public Transform transform { get; }
     public string tag { get; set; } = "Untagged";
     public int layer { get; set; }
-    public GameObject gameObject => this;
 
     public GameObject() : this("New Game Object") { }
     public GameObject(string name)
